@@ -1,0 +1,81 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class pantallaJuego1CuentaRegresiva : MonoBehaviour
+{
+    private Camera Camara1;
+    private AudioController1 ac1;
+    public Texture[] texCuenta;
+    public bool cuentaIniciada;
+    private float tiempoCuenta;
+    private int iTex;
+    private int iTexPrev;
+    private float alphaTex;
+    private float scaleTex;
+    private float scaleXY;
+
+    public pantallaJuego1CuentaRegresiva()
+    {
+    }
+
+    public virtual void Update()
+    {
+        this.scaleXY = this.Camara1.pixelHeight / 768;
+        if (this.cuentaIniciada)
+        {
+            this.tiempoCuenta -= Time.deltaTime;
+            if (this.tiempoCuenta < 0)
+            {
+                this.tiempoCuenta = 0;
+                this.cuentaIniciada = false;
+            }
+            this.iTex = (int) Mathf.Floor(this.tiempoCuenta);
+            this.alphaTex = this.tiempoCuenta - Mathf.Floor(this.tiempoCuenta);
+            this.scaleTex = 0.8f + (0.5f) / (1 + this.alphaTex);
+            if (this.iTex != this.iTexPrev && this.iTex != 0)
+            {
+                this.ac1.PlayFX(2);
+            }
+            this.iTexPrev = this.iTex;
+        }
+    }
+
+    public virtual void OnGUI()
+    {
+        float alto = 0;
+        float ancho = 0;
+        if (this.cuentaIniciada)
+        {
+            if (this.iTex == 0)
+            {
+                alto = 118;
+                ancho = 244;
+            }
+            else
+            {
+                alto = 111;
+                ancho = 111;
+            }
+            float alpha = this.alphaTex;
+            Color color = GUI.color;
+            color.a = alpha;
+            GUI.color = color;
+            GUI.DrawTexture(new Rect((512 - ancho / 2 * this.scaleTex) * this.scaleXY, (384 - alto / 2 * this.scaleTex) * this.scaleXY, ancho * this.scaleXY * this.scaleTex, alto * this.scaleXY * this.scaleTex), this.texCuenta[this.iTex]);
+            int alphaOpaco = 1;
+            Color color2 = GUI.color;
+            color2.a = alphaOpaco;
+            GUI.color = color2;
+        }
+    }
+
+    public virtual void IniciarCuenta()
+    {
+        this.tiempoCuenta = 3.99f;
+        this.cuentaIniciada = true;
+    }
+
+    public virtual void Main()
+    {
+    }
+}
