@@ -26,7 +26,7 @@ public class MenuPrincipal : MonoBehaviour
 	private int hSliderValueMusic;
 	private int hSliderValueGraphicsQ;
 	
-	public System.Action OnPartidaEncontrada;
+	public GameCallback OnPartidaEncontrada;
 	
 	public MenuPrincipal()
 	{
@@ -255,7 +255,7 @@ public class MenuPrincipal : MonoBehaviour
 				
 				switch(gd1.ngm1.status)
 				{
-					case NetworkStatus.LookingForPlayers:
+					case var s when s == NetworkStatus.LookingForPlayers:
 					GS3.alignment = TextAnchor.UpperCenter;
 						GUI.Label(new Rect(512f * scaleXY, 181f * scaleXY, 0, 33f * scaleXY), "Looking for players...", GS3);
 					
@@ -269,7 +269,7 @@ public class MenuPrincipal : MonoBehaviour
 							indiceMenu = "1.1.1";
 						}
 						break;
-					case NetworkStatus.WaitingConfirmation:
+					case var s when s == NetworkStatus.WaitingConfirmation:
 						GS3.alignment = TextAnchor.UpperCenter;
 						GUI.Label(new Rect(512f * scaleXY, 181f * scaleXY, 0, 33f * scaleXY), "New game found!", GS3);
 					
@@ -282,7 +282,7 @@ public class MenuPrincipal : MonoBehaviour
 						}
 						GUI.enabled = true;
 						break;
-					case NetworkStatus.Disconnected:
+					case var s when s == NetworkStatus.Disconnected:
 						indiceMenu = "1.1.1";
 						break;
 				}
