@@ -81,6 +81,7 @@ public class Controller1 : UnityEngine.MonoBehaviour {
                 string a = gd1.gameType;
                 if (a == GameType.GT_15KD_v2B || a == GameType.GT_15KD_2PvB || a == GameType.GT_15KD_3P)
                     if (gd1.playerGameStats[0].numberKills >= 15 || gd1.playerGameStats[1].numberKills >= 15 || gd1.playerGameStats[2].numberKills >= 15) {
+                        gd1.CalcularPosiciones();
                         SyncGameStats();
                         networkView.RPC("FinalizarJuego", UnityEngine.RPCMode.AllBuffered);
                     }

@@ -36,6 +36,18 @@ public class ControllerGameResults : UnityEngine.MonoBehaviour {
         tiempoExit1 = 3f;
         nextLevel = string.Empty;
     }
+    public virtual void Start() {
+        Camara1 = UnityEngine.GameObject.Find("Main Camera").camera;
+        pd1 = (PlayerData1)UnityEngine.GameObject.FindGameObjectWithTag("PlayerData").GetComponent(typeof(PlayerData1));
+        gd1 = (GameData1)UnityEngine.GameObject.FindGameObjectWithTag("GameData").GetComponent(typeof(GameData1));
+        ac1 = (AudioController1)UnityEngine.GameObject.FindGameObjectWithTag("AudioController").GetComponent(typeof(AudioController1));
+        ScrTrans1 = (ScreenTransition1)GetComponent(typeof(ScreenTransition1));
+        texTitle = (UnityEngine.Texture)UnityEngine.Resources.Load("texTitle");
+        texTable = (UnityEngine.Texture)UnityEngine.Resources.Load("texTable");
+        texPos = new UnityEngine.Texture[]{(UnityEngine.Texture)UnityEngine.Resources.Load("texPos1"), (UnityEngine.Texture)UnityEngine.Resources.Load("texPos2"), (UnityEngine.Texture)UnityEngine.Resources.Load("texPos3")};
+        DeterminarLimitesPantalla();
+        UbicarNaves();
+    }
     public virtual void Update() {
         scaleXY = Camara1.pixelHeight / 768;
         GS_Button1.button.fontSize = (int)(16 * scaleXY);

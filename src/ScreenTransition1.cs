@@ -9,6 +9,12 @@ public class ScreenTransition1 : MonoBehaviour {
 	private float alphaDest;
 	private float velocidadAlpha;
 	
+	public virtual void Start (){
+		Camara1 = GameObject.Find("Main Camera").camera;
+		texBlack = (Texture)Resources.Load("texBlack");
+		alpha = 1;
+		alphaDest = 1;
+	}
 	public virtual void Update (){
 		alpha = Mathf.Lerp(alpha,alphaDest,Time.deltaTime*velocidadAlpha);
 	}

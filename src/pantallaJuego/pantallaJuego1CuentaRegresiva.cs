@@ -19,6 +19,12 @@ public class pantallaJuego1CuentaRegresiva : MonoBehaviour
     {
     }
 
+    public virtual void Start()
+    {
+        this.Camara1 = (GameObject.Find("Main Camera") as GameObject).camera;
+        this.ac1 = (AudioController1) GameObject.FindGameObjectWithTag("AudioController").GetComponent(typeof(AudioController1));
+    }
+
     public virtual void Update()
     {
         this.scaleXY = this.Camara1.pixelHeight / 768;

@@ -14,6 +14,7 @@ namespace UnityEngine
 		public static readonly List<string> Texts = new List<string>();
 		public static readonly List<string> Textures = new List<string>();
 		public static readonly List<string> Errors = new List<string>();
+		public static Action StepDone;
 
 		internal static readonly List<GameObject> objetos = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
@@ -79,6 +80,7 @@ namespace UnityEngine
 				Cargar(n);
 			}
 			Input.Limpiar();
+			StepDone?.Invoke();
 		}
 
 		public static void Wait(float seconds)

@@ -16,6 +16,17 @@ public class BarraBotonesInf : MonoBehaviour
 	
 	private float scaleXY;
 	
+	void Start()
+	{
+		Camara1 = GameObject.Find("Main Camera").camera;
+		texLogoOn = (Texture)Resources.Load("texLogoOn");
+		texLogoOff = (Texture)Resources.Load("texLogoOff");
+		texMaxOn = (Texture)Resources.Load("texMaxOn");
+		texMaxOff = (Texture)Resources.Load("texMaxOff");
+		texRestaurarOn = (Texture)Resources.Load("texRestaurarOn");
+		texRestaurarOff = (Texture)Resources.Load("texRestaurarOff");
+	}
+	
 	void Update()
 	{
 		scaleXY = Camara1.pixelHeight / 768f;

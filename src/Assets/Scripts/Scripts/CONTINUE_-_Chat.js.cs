@@ -45,6 +45,17 @@ public class Chat1 : MonoBehaviour
 	private string[] colorPlayer = new string[] {"#a30f13", "#284e6f", "#305f32", "#ff782e"}; //R, B, G, Y
 	private int maxLineas = 6;
 	
+	public virtual void Start()
+	{
+		pd1 = (PlayerData1) GameObject.FindGameObjectWithTag("PlayerData").GetComponent(typeof(PlayerData1));
+		gd1 = (GameData1) GameObject.FindGameObjectWithTag("GameData").GetComponent(typeof(GameData1));
+		texInputBox = (Texture) Resources.Load("texInputBox");
+		
+		listaMensajes = new UnityScript.Lang.Array();
+		for(int i = 0; i < maxLineas; i++)
+			listaMensajes.Push("");
+	}
+	
 	public virtual void Update()
 	{
 		if(Time.time > timerFindCamera)
@@ -62,7 +73,7 @@ public class Chat1 : MonoBehaviour
 				visible = false;
 		}
 		
-		if(Input.GetKeyDown(KeyCode.Return) && (gd1.ngm1.status != NetworkStatus.Disconnected))
+		if(Input.GetKeyDown(KeyCode.Return) && !escribiendo && (gd1.ngm1.status != NetworkStatus.Disconnected))
 		{
 			escribiendo = !escribiendo; //Modo Chatear - No Chatear
 			
@@ -88,7 +99,7 @@ public class Chat1 : MonoBehaviour
 		int i = (int) 0;
 		string msg = null;
 		
-		if(Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.Return && escribiendo)
+		if(Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.Return && escribiendo && textoAux1 != "")
 		{
 			escribiendo = false;
 			
