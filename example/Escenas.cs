@@ -173,9 +173,10 @@ public static class Escenas
 		elementos.texNombreNave = Texs("texNombreNave1", "texNombreNave2", "texNombreNave3");
 		elementos.colorTextoNave = Colores(3);
 
-		controller.spawnPosition1 = Objeto("SpawnPosition1", new Vector3(-40, 0, 0), Quaternion.Euler(0, 90, 0));
-		controller.spawnPosition2 = Objeto("SpawnPosition2", new Vector3(40, 20, 0), Quaternion.Euler(180, 90, 0));
-		controller.spawnPosition3 = Objeto("SpawnPosition3", new Vector3(0, -30, 0), Quaternion.Euler(-90, 90, 0));
+		// The ships fly in the plane z = 0 and turn about their local x axis; each starts facing away from the others.
+		controller.spawnPosition1 = Objeto("SpawnPosition1", new Vector3(-40, 0, 0), Quaternion.Euler(180, 90, 0));
+		controller.spawnPosition2 = Objeto("SpawnPosition2", new Vector3(40, 20, 0), Quaternion.Euler(0, 90, 0));
+		controller.spawnPosition3 = Objeto("SpawnPosition3", new Vector3(0, -30, 0), Quaternion.Euler(90, 90, 0));
 
 		GameObject explosion = Prefab("Explosion");
 		GameObject hit = Prefab("Hit");

@@ -94,6 +94,7 @@ namespace UnityEngine
 			Input.clic = true;
 			Input.evento = new Event { type = EventType.MouseDown, mousePosition = new Vector2(x, y) };
 			Step();
+			Step();
 		}
 
 		public static void Move(float x, float y)

@@ -84,7 +84,8 @@ namespace UnityEngine
 		static float Grados(double r)
 		{
 			float g = (float)(r * Mathf.Rad2Deg) % 360f;
-			return g < 0 ? g + 360f : g;
+			g = g < 0 ? g + 360f : g;
+			return g >= 360f ? 0 : g;
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
