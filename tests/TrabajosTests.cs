@@ -12,6 +12,8 @@ public class TrabajosTests
 		Engine.Wait(6);
 		Assert.Equal(Escenas.Primera, Engine.Level);
 		Assert.Contains("logoBrinovo", Engine.Textures);
+		Assert.Contains("texBlack", Engine.Textures);
+		Assert.Empty(Engine.Errors);
 		Engine.Wait(1);
 		Assert.Equal("presentacion1", Engine.Level);
 	}
