@@ -36,7 +36,6 @@ namespace UnityEngine
 			if (m < 1e-10f) return 0;
 			return (float)(Math.Acos(Math.Clamp(Dot(a, b) / m, -1f, 1f)) * Mathf.Rad2Deg);
 		}
-		public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
 	}
 
 	public struct Quaternion

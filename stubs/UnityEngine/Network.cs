@@ -10,9 +10,9 @@ namespace UnityEngine
 
 	public enum RPCMode { Server, Others, OthersBuffered, All, AllBuffered }
 
-	public enum MasterServerEvent { RegistrationFailedGameName, RegistrationFailedGameType, RegistrationFailedNoServer, RegistrationSucceeded, HostListReceived }
+	public enum MasterServerEvent { RegistrationSucceeded, HostListReceived }
 
-	public enum NetworkDisconnection { LostConnection, Disconnected }
+	public enum NetworkDisconnection { Disconnected }
 
 	public enum NetworkConnectionError { NoError }
 
@@ -30,7 +30,7 @@ namespace UnityEngine
 
 	public class HostData
 	{
-		public string gameType, gameName, comment;
+		public string gameType;
 		public int connectedPlayers;
 	}
 
@@ -93,7 +93,7 @@ namespace UnityEngine
 		public static void RegisterHost(string gameTypeName, string gameName, string comment)
 		{
 			UnregisterHost();
-			hosts.Add(new HostData { gameType = gameTypeName, gameName = gameName, comment = comment, connectedPlayers = 1 });
+			hosts.Add(new HostData { gameType = gameTypeName, connectedPlayers = 1 });
 			Engine.pendientes.Add(() => Engine.Difundir("OnMasterServerEvent", MasterServerEvent.RegistrationSucceeded));
 		}
 

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clonar(original, position, rotation);
 		public static void Destroy(Object obj) => Engine.Destruir(obj);
 		public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).transform.raiz.gameObject.conservar = true;
-		public override string ToString() => name;
 	}
 
 	public sealed class GameObject : Object
