@@ -9,9 +9,13 @@ using Xunit;
 // Plays the game through the example's scenes, as a player would at the start's prompt.
 public static class Partida
 {
+	static readonly string prefs = Path.Combine(Path.GetTempPath(), "nitrowarrior2-tests-playerprefs.json");
+
+	// A new run of the game; its PlayerPrefs start empty unless they are kept from the run before.
 	public static void Iniciar(bool prefsNuevas = true)
 	{
-		if (prefsNuevas) Environment.SetEnvironmentVariable("NITROWARRIOR2_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "nw2-" + Guid.NewGuid() + ".json"));
+		Environment.SetEnvironmentVariable("NITROWARRIOR2_PLAYERPREFS", prefs);
+		if (prefsNuevas) File.Delete(prefs);
 		Escenas.Registrar();
 		Engine.StepDone = null;
 		Engine.Start(Escenas.Primera);

@@ -206,6 +206,7 @@ public class TrabajosTests
 		Engine.Click(600, 685);
 		Engine.Wait(3.1f);
 		Assert.Equal("PlayerSelect", Engine.Level);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
