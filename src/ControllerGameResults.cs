@@ -49,7 +49,7 @@ public class ControllerGameResults : UnityEngine.MonoBehaviour {
         UbicarNaves();
     }
     public virtual void Update() {
-        scaleXY = Camara1.pixelHeight / 768;
+        scaleXY = Camara1.pixelHeight / 768f;
         GS_Button1.button.fontSize = (int)(16 * scaleXY);
         GS1.fontSize = (int)(13 * scaleXY);
         if (!pantallaIniciada) {

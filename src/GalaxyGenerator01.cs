@@ -57,7 +57,7 @@ public class GalaxyGenerator01 : MonoBehaviour {
 		// "j" is the spiral arm.
 		for (j=0;j<numberOfArms;j++){
 			i=numberOfNebulaPArms*j;
-			for(;i<numberOfNebulaPArms*(j+1);i++){
+			for(;i<(j == numberOfArms-1 ? numberOfNebulaParticles : numberOfNebulaPArms*(j+1));i++){
 				pointsGalaxy[i].startLifetime = nebulaLifeTime;
 				pointsGalaxy[i].lifetime = nebulaLifeTime*(1f*(i-numberOfNebulaPArms*j))/(1f*numberOfNebulaPArms);
 				
@@ -71,7 +71,7 @@ public class GalaxyGenerator01 : MonoBehaviour {
 		int ns = numberOfNebulaParticles;
 		for (j=0;j<numberOfArms;j++){
 			i=numberOfStarsPArms*j;
-			for(;i<numberOfStarsPArms*(j+1);i++){
+			for(;i<(j == numberOfArms-1 ? numberOfStarsParticles : numberOfStarsPArms*(j+1));i++){
 				pointsGalaxy[i + ns].startLifetime = starsLifeTime;
 				pointsGalaxy[i + ns].lifetime = starsLifeTime*(1f*(i-numberOfStarsPArms*j))/(1f*numberOfStarsPArms);
 				
@@ -134,7 +134,7 @@ public class GalaxyGenerator01 : MonoBehaviour {
 		int numberOfNebulaPArms = (int)(numberOfNebulaParticles/numberOfArms);
 		for (int j=0;j<numberOfArms;j++){
 			i = numberOfNebulaPArms*j;
-			for(;i<numberOfNebulaPArms*(j+1);i++){
+			for(;i<(j == numberOfArms-1 ? numberOfNebulaParticles : numberOfNebulaPArms*(j+1));i++){
 				
 				// Time that particle is on.
 				phiParticle = pointsGalaxy[i].startLifetime - pointsGalaxy[i].lifetime;
@@ -182,7 +182,7 @@ public class GalaxyGenerator01 : MonoBehaviour {
 		numberOfNebulaPArms = (int)(numberOfStarsParticles/numberOfArms);
 		for (int j=0;j<numberOfArms;j++){
 			i = numberOfNebulaPArms*j;
-			for(;i<numberOfNebulaPArms*(j+1);i++){
+			for(;i<(j == numberOfArms-1 ? numberOfStarsParticles : numberOfNebulaPArms*(j+1));i++){
 				// Time that particle is on.
 				phiParticle = pointsGalaxy[i + ns].startLifetime - pointsGalaxy[i + ns].lifetime;
 				// Time that remains to particle.

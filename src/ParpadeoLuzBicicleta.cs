@@ -7,7 +7,7 @@ public class ParpadeoLuzBicicleta : UnityEngine.MonoBehaviour {
     }
     public virtual void Update() {
         if (!(UnityEngine.Time.time <= timerParpadeo)) {
-            timerParpadeo += tiempoParpadeo;
+            timerParpadeo = UnityEngine.Time.time + tiempoParpadeo;
             renderer.enabled = !renderer.enabled;
         }
     }

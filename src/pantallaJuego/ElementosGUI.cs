@@ -109,7 +109,7 @@ public class ElementosGUI : MonoBehaviour
             {
                 indiceBarra = 1;
             }
-            else if (nivelCalentamiento >= 0.8f && nivelCalentamiento < 1f)
+            else if (nivelCalentamiento >= 0.8f && nivelCalentamiento <= 1f)
             {
                 indiceBarra = 2;
             }

@@ -27,7 +27,7 @@ public class pantallaJuego1CuentaRegresiva : MonoBehaviour
 
     public virtual void Update()
     {
-        this.scaleXY = this.Camara1.pixelHeight / 768;
+        this.scaleXY = this.Camara1.pixelHeight / 768f;
         if (this.cuentaIniciada)
         {
             this.tiempoCuenta -= Time.deltaTime;

@@ -77,7 +77,7 @@ public class ElementosGUIplayerSelect : MonoBehaviour{
 				controller.ac1.PlayFX(0);
 				controller.RotarNaves(1);
 			}
-			rectFlecha = new Rect(405*scaleXY, 564*scaleXY, 217*scaleXY, 37*scaleXY);
+			rectFlecha = new Rect(405*scaleXY, 570*scaleXY, 225*scaleXY, 37*scaleXY);
 			if(rectFlecha.Contains(mouseAjustado) && controller.seleccionTerminada == false){
 				controller.ac1.PlayFX(1);
 				controller.ElegirNave();

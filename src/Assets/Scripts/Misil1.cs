@@ -61,7 +61,7 @@ public class Misil1 : MonoBehaviour {
 					GetComponent<NetworkView>().RPC("SetAnguloDest", RPCMode.AllBuffered, CalcularRotacion());
 				}
 			
-			transform.Rotate(new Vector3(0, 0, deltaAnguloDest * Time.deltaTime / tiempoCalcularRotacion));
+			transform.Rotate(new Vector3(0, 0, deltaAnguloDest * Time.deltaTime / tiempoCalcularRotacion), Space.World);
 		}
 		
 		if(transform.position.x < controller.rectLimitesPantalla.xMin ||

@@ -63,7 +63,7 @@ public class Chat1 : MonoBehaviour
 			timerFindCamera = Time.time + tiempoFindCamera;
 			
 			Camara1 = GameObject.Find("Main Camera").camera;
-			scaleXY = (Camara1.pixelHeight / 768);
+			scaleXY = (Camara1.pixelHeight / 768f);
 		}
 		
 		if(visible && !escribiendo)

@@ -176,7 +176,7 @@ public class Bot1 : MonoBehaviour
 			comandoHorizontal = 0;
 			break;
 		case 4:
-			comandoHorizontal = 1;
+			comandoHorizontal = 0;
 			break;
 		}
 		

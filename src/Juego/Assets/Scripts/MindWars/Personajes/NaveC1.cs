@@ -477,6 +477,7 @@ public class Nave1 : MonoBehaviour {
         }
         if ((tipo != "Flamethrower")) {
             lanzallamas.ActivarLlama(false);
+            lanzallamasActivo = false;
             audioSourceLanzallamas.Stop();
         }
         String _switch11 = tipo;
