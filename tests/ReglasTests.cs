@@ -114,14 +114,15 @@ public class ReglasTests
 		Nave1 nave = Partida.Nave(0);
 		nave.transform.position = Vector3.zero;
 		Vector3 rumbo = nave.transform.forward;
-		Partida.Nave(1).transform.position = Quaternion.Euler(0, 0, 30) * rumbo * 40;
+		Vector3 haciaEnemigo = Quaternion.Euler(0, 0, 30) * rumbo;
+		Partida.Nave(1).transform.position = haciaEnemigo * 40;
 		Partida.Nave(2).transform.position = rumbo * -40;
 		nave.recogerCalavera("HeatSeeker");
 		nave.networkView.RPC("Disparar", RPCMode.AllBuffered);
 		Transform misil = GameObject.Find("Misil1(Clone)").transform;
 		Engine.Wait(0.1f);
 		Assert.True(Vector3.Angle(rumbo, misil.forward) > 10);
-		Assert.True(Vector3.Angle(Quaternion.Euler(0, 0, 30) * rumbo, misil.forward) < 25);
+		Assert.True(Vector3.Angle(haciaEnemigo, misil.forward) < 25);
 
 		nave.recogerCalavera("Flamethrower");
 		nave.networkView.RPC("Disparar", RPCMode.AllBuffered);

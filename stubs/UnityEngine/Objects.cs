@@ -148,7 +148,7 @@ namespace UnityEngine
 
 		public Vector3 forward => rotation * new Vector3(0, 0, 1);
 
-		public void Rotate(Vector3 eulerAngles) => rotacionLocal = rotacionLocal * Quaternion.Euler(eulerAngles);
+		public void Rotate(Vector3 eulerAngles) => Rotate(eulerAngles, Space.Self);
 		public void Rotate(Vector3 eulerAngles, Space relativeTo) => rotation = relativeTo == Space.World ? Quaternion.Euler(eulerAngles) * rotation : rotation * Quaternion.Euler(eulerAngles);
 		public void RotateAroundLocal(Vector3 axis, float angle) => rotacionLocal = rotacionLocal * Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis);
 		public void Translate(Vector3 translation) => Translate(translation, Space.Self);
