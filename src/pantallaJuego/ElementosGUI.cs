@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -30,7 +29,7 @@ public class ElementosGUI : MonoBehaviour
 
     public virtual void Start()
     {
-        this.Camara1 = (GameObject.Find("Main Camera") as GameObject).camera;
+        this.Camara1 = GameObject.Find("Main Camera").camera;
         this.listaNaves = new UnityScript.Lang.Array();
     }
 
@@ -39,21 +38,18 @@ public class ElementosGUI : MonoBehaviour
         if (!(Time.time <= this.timerBuscarNaves))
         {
             this.timerBuscarNaves = Time.time + this.tiempoBuscarNaves;
-            this.rectPantalla = new Rect((float) 0, (float) 0, this.Camara1.pixelWidth, this.Camara1.pixelHeight);
+            this.rectPantalla = new Rect(0, 0, this.Camara1.pixelWidth, this.Camara1.pixelHeight);
             this.scaleXY = this.rectPantalla.height / 768;
             this.listaNaves.Clear();
-            int indice = 0;
-            GameObject[] naves = GameObject.FindGameObjectsWithTag("Nave");
-            for (int total = naves.Length; indice < total; indice++)
+            foreach (GameObject go in GameObject.FindGameObjectsWithTag("Nave"))
             {
-                this.listaNaves.Push(((Nave1) naves[indice].GetComponent(typeof(Nave1))));
+                this.listaNaves.Push((Nave1) go.GetComponent(typeof(Nave1)));
             }
         }
     }
 
     public virtual void OnGUI()
     {
-        Nave1 nave = null;
         Vector3 position = new Vector3();
         int playerNumber = 0;
         int indiceRival = 0;
@@ -62,17 +58,9 @@ public class ElementosGUI : MonoBehaviour
         float nivelCalentamiento = 0;
         float nivelCalentamientoDest = 0;
         int indiceBarra = 0;
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.listaNaves);
-        while (enumerator.MoveNext())
+        foreach (Nave1 nave in this.listaNaves)
         {
-            object current = enumerator.Current;
-            if (!(current is Nave1))
-            {
-                current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(Nave1));
-            }
-            nave = (Nave1) current;
             playerNumber = nave.playerNumber;
-            UnityRuntimeServices.Update(enumerator, nave);
             if (playerNumber == this.controller.localPlayerNumber)
             {
                 position.x = ((45 * this.scaleXY));
@@ -84,13 +72,9 @@ public class ElementosGUI : MonoBehaviour
             }
             position.y = ((36 * this.scaleXY));
             nivelVida = nave.nivelVida;
-            UnityRuntimeServices.Update(enumerator, nave);
             nivelVidaDest = nave.nivelVidaDest;
-            UnityRuntimeServices.Update(enumerator, nave);
             nivelCalentamiento = nave.nivelCalentamiento;
-            UnityRuntimeServices.Update(enumerator, nave);
             nivelCalentamientoDest = nave.nivelCalentamientoDest;
-            UnityRuntimeServices.Update(enumerator, nave);
             GUI.DrawTexture(new Rect(position.x, position.y, (141 * this.scaleXY), (20 * this.scaleXY)), this.texFondoBarra);
             if (nivelVidaDest >= nivelVida)
             {
@@ -116,23 +100,15 @@ public class ElementosGUI : MonoBehaviour
             GUI.DrawTexture(new Rect((position.x + (3.6f * this.scaleXY)), (position.y + (13.3f * this.scaleXY)), (((134 * this.scaleXY) * nivelCalentamiento)), (3.6f * this.scaleXY)), this.texBarraCalentamiento[indiceBarra]);
             GUI.DrawTexture(new Rect(position.x + (2 * this.scaleXY), position.y + (2 * this.scaleXY), (137 * this.scaleXY), (16 * this.scaleXY)), this.texFrenteBarra);
             GUI.DrawTexture(new Rect(position.x, position.y - (22 * this.scaleXY), (41 * this.scaleXY), (22 * this.scaleXY)), this.texAvatarNave[nave.tipoNave]);
-            UnityRuntimeServices.Update(enumerator, nave);
             this.GUIStyleMarcadorKills.normal.textColor = (this.colorTextoNave[nave.tipoNave]);
-            UnityRuntimeServices.Update(enumerator, nave);
             this.GUIStyleMarcadorKills.fontSize = (int) ((12 * this.scaleXY));
             this.GUIStyleMarcadorKills.alignment = (TextAnchor.UpperLeft);
             GUI.Label(new Rect(position.x + (43 * this.scaleXY), position.y - (18 * this.scaleXY), (100 * this.scaleXY), (22 * this.scaleXY)), nave.playerName, this.GUIStyleMarcadorKills);
-            UnityRuntimeServices.Update(enumerator, nave);
             this.GUIStyleMarcadorKills.alignment = (TextAnchor.UpperCenter);
             this.GUIStyleMarcadorKills.fontSize = (int) ((18 * this.scaleXY));
             GUI.Label(new Rect(position.x, position.y + (20 * this.scaleXY), (141 * this.scaleXY), (20 * this.scaleXY)), this.controller.gd1.playerGameStats[playerNumber].numberKills + " / " + 15 + " kills", this.GUIStyleMarcadorKills);
             this.GUIStyleMarcadorKills.fontSize = (int) ((13 * this.scaleXY));
             GUI.Label(new Rect(position.x, position.y + (40 * this.scaleXY), (141 * this.scaleXY), (20 * this.scaleXY)), nave.descripcionArmaSeleccionada, this.GUIStyleMarcadorKills);
-            UnityRuntimeServices.Update(enumerator, nave);
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

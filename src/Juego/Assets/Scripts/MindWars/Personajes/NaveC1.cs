@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang;
-using BooUtils=UnityScript.Lang.UnityRuntimeServices;
 using UnityScript.Lang;
 [Serializable()]
 public class Nave1 : MonoBehaviour {
@@ -123,12 +121,8 @@ public class Nave1 : MonoBehaviour {
         modeloNave = (this.transform.Find("modelo1")).gameObject;
         volumenInicialAudioNave = audioNave.volume;
         audioNave.volume = ((volumenInicialAudioNave * ac1.mainFXVolume) / 0.7f);
-        float val = 0;
-        timerInhibicionColisionNave = ((float[])(new UnityScript.Lang.Array(new System.Object[] {
-			val, 
-			val, 
-			val}).ToBuiltin(typeof(float))));
-        bandera = ((Bandera1)(Instantiate(bandera1, puntoDisparo.position, this.transform.rotation) as Bandera1));
+        timerInhibicionColisionNave = new float[] {0, 0, 0};
+        bandera = (Bandera1)Instantiate(bandera1, puntoDisparo.position, this.transform.rotation);
         bandera.transform.parent = this.gameObject.transform;
         listaNavesEnemigas = new UnityScript.Lang.Array();
         SeleccionarArma("DisparoNormal");
@@ -144,8 +138,7 @@ public class Nave1 : MonoBehaviour {
     public virtual void Update() {
         if (activa) {
             if (this.networkView.isMine) {
-                String _switch5 = tipoControl;
-                if (_switch5 == PlayerType.human) {
+                if (tipoControl == PlayerType.human) {
                     if (controller.juegoIniciado) {
                         if (Input.GetKeyDown("up")) {
                             this.networkView.RPC("activarPropulsion", RPCMode.AllBuffered, new System.Object[] {
@@ -165,7 +158,7 @@ public class Nave1 : MonoBehaviour {
                     velocidadAngular = (Input.GetAxis("Horizontal") * velocidadAngularMaxima);
                 }
                 else {
-                    if (_switch5 == PlayerType.bot) {
+                    if (tipoControl == PlayerType.bot) {
                         velocidadAngular = (bot.horizontalInputAxis * velocidadAngularMaxima);
                     }
                 }
@@ -176,22 +169,14 @@ public class Nave1 : MonoBehaviour {
                     aceleracion = Vector3.zero;
                 }
             }
-            aceleracionInfluencias = ((Vector3)(Vector2.zero));
-			
-			{
-				var ds1 = BooUtils.GetEnumerator(listaNavesEnemigas);
-				while (ds1.MoveNext()) {
-					Nave1 n1 = ((Nave1)(Boo.Lang.Runtime.RuntimeServices.Coerce(ds1.Current, typeof(Nave1))));
-					{
-						if ((n1.Activa() && (n1.armaSeleccionada == "BlackHole"))) {
-							Vector3 dist = (n1.transform.position - this.transform.position);
-								BooUtils.Update(ds1, n1);
-							float aceleracionEnFuncionDeDistancia = (atraccionBlackHole * Mathf.Exp(((-dist.magnitude) / radioAtraccionBlackHole)));
-							aceleracionInfluencias += dist.normalized * aceleracionEnFuncionDeDistancia;
-						}
-					}
-				}
-			}
+            aceleracionInfluencias = Vector3.zero;
+            foreach (Nave1 n1 in listaNavesEnemigas) {
+                if ((n1.Activa() && (n1.armaSeleccionada == "BlackHole"))) {
+                    Vector3 dist = (n1.transform.position - this.transform.position);
+                    float aceleracionEnFuncionDeDistancia = (atraccionBlackHole * Mathf.Exp(((-dist.magnitude) / radioAtraccionBlackHole)));
+                    aceleracionInfluencias += dist.normalized * aceleracionEnFuncionDeDistancia;
+                }
+            }
         }
         velocidad.x = (velocidad.x + (((aceleracion.x + aceleracionInfluencias.x)) * Time.deltaTime));
         velocidad.y = (velocidad.y + (((aceleracion.y + aceleracionInfluencias.y)) * Time.deltaTime));
@@ -267,12 +252,12 @@ public class Nave1 : MonoBehaviour {
             if ((activa && Network.isServer && controller.juegoIniciado)) {
                 CheckHitFlamethrower();
                 if (((armaSeleccionada == "Flamethrower") && (lanzallamasActivo == true))) {
-                    float CALC1 = (nivelCalentamientoDest + 0.1f);
-                    if ((CALC1 > 1)) {
-                        CALC1 = 1;
+                    float nuevoNvlCalentamientoDest = (nivelCalentamientoDest + 0.1f);
+                    if ((nuevoNvlCalentamientoDest > 1)) {
+                        nuevoNvlCalentamientoDest = 1;
                     }
                     this.networkView.RPC("FijarNivelCalentamientoDest", RPCMode.AllBuffered, new System.Object[] {
-						CALC1});
+						nuevoNvlCalentamientoDest});
                     if ((nivelCalentamiento >= 0.8f)) {
                         this.networkView.RPC("FinalizarDisparo", RPCMode.AllBuffered, new System.Object[0]);
                     }
@@ -284,7 +269,7 @@ public class Nave1 : MonoBehaviour {
     public virtual void OnTriggerEnter(Collider collider) {
         if (activa && controller.juegoIniciado && collider.tag == "Nave") {
             Nave1 nave1 = this;
-            Nave1 nave2 = ((Nave1)(((Nave1)(collider.GetComponent(typeof(Nave1))))));
+            Nave1 nave2 = (Nave1)collider.GetComponent(typeof(Nave1));
             if (nave1.armaSeleccionada != "BlackHole" && (nave2.armaSeleccionada != "BlackHole")) {
                 if (!(Time.time <= timerInhibicionColisionNave[nave2.playerNumber])) {
                     Vector3 pos1 = new Vector3();
@@ -296,8 +281,6 @@ public class Nave1 : MonoBehaviour {
 					Vector3 resVel2 = new Vector3();
 					Vector3 resVelProj1 = new Vector3();
 					Vector3 resVelProj2 = new Vector3();
-					Vector3 rVel1 = new Vector3();
-					Vector3 rVel2 = new Vector3();
 					pos1 = nave1.transform.position;
 					pos2 = nave2.transform.position;
 					vel1 = nave1.velocidad;
@@ -349,13 +332,12 @@ public class Nave1 : MonoBehaviour {
     [RPC()]
     public virtual void Hit(float damage, int playerNumberAtaque) {
         if (controller.juegoIniciado) {
-            GameObject hitFX = ((GameObject)(Instantiate(fxHit1, ((this.transform.position + new Vector3(0, 0, 0))), this.transform.rotation) as GameObject));
+            GameObject hitFX = (GameObject)Instantiate(fxHit1, this.transform.position + new Vector3(0, 0, 0), this.transform.rotation);
             hitFX.transform.parent = this.transform;
             audioNave.PlayOneShot(audioHit, ((0.3f * ac1.mainFXVolume) / 0.7f));
             if ((Network.isServer && activa)) {
                 float nuevoNvlVida = 0;
-                String _switch7 = armaSeleccionada;
-                if (_switch7 == "Meteor") {
+                if (armaSeleccionada == "Meteor") {
                     damage /= resistenciaMeteoro;
                 }
                 nuevoNvlVida = (nivelVidaDest - damage);
@@ -387,12 +369,11 @@ public class Nave1 : MonoBehaviour {
         if (!st) {
             if (propulsando) {
                 propulsando = false;
-                String _switch8 = armaSeleccionada;
-                if (_switch8 == "Meteor") {
+                if (armaSeleccionada == "Meteor") {
                     propulsionMeteor.startSpeed = 50;
                 }
                 else {
-                    if (_switch8 == "BlackHole") {
+                    if (armaSeleccionada == "BlackHole") {
                         propulsionBlackHole.Stop();
                     }
                     else {
@@ -406,13 +387,12 @@ public class Nave1 : MonoBehaviour {
         else {
             if (!propulsando) {
                 propulsando = true;
-                String _switch9 = armaSeleccionada;
-                if (_switch9 == "Meteor") {
+                if (armaSeleccionada == "Meteor") {
                     propulsionMeteor.startSpeed = 150;
                     purgarPropulsion();
                 }
                 else {
-                    if (_switch9 == "BlackHole") {
+                    if (armaSeleccionada == "BlackHole") {
                         propulsionBlackHole.Play();
                     }
                     else {
@@ -429,8 +409,7 @@ public class Nave1 : MonoBehaviour {
     }
     
     public virtual void purgarPropulsion() {
-        String _switch10 = armaSeleccionada;
-        if (_switch10 == "Meteor") {
+        if (armaSeleccionada == "Meteor") {
             propulsionMeteor.gameObject.SetActive(false);
             propulsionMeteor.gameObject.SetActive(true);
         }
@@ -448,7 +427,7 @@ public class Nave1 : MonoBehaviour {
             particulasPropulsion.Stop();
             this.luzPropulsion1.gameObject.SetActive(false);
             propulsando = false;
-            (((SphereCollider)(this.GetComponent(typeof(SphereCollider)))) as SphereCollider).enabled = false;
+            ((SphereCollider)this.GetComponent(typeof(SphereCollider))).enabled = false;
             audioNave.Stop();
             bandera.SendMessage("ActivarBandera", false);
             banderaOn = false;
@@ -458,7 +437,7 @@ public class Nave1 : MonoBehaviour {
         else {
             velocidad = (Vector3.Normalize(velocidad) * velocidadMaxima) / 5;
             modeloNave.SetActive(true);
-            (((SphereCollider)(this.GetComponent(typeof(SphereCollider)))) as SphereCollider).enabled = true;
+            ((SphereCollider)this.GetComponent(typeof(SphereCollider))).enabled = true;
             nivelVida = 1.0f;
             nivelVidaDest = 1.0f;
             nivelCalentamiento = 0;
@@ -480,8 +459,7 @@ public class Nave1 : MonoBehaviour {
             lanzallamasActivo = false;
             audioSourceLanzallamas.Stop();
         }
-        String _switch11 = tipo;
-        if (_switch11 == "Meteor") {
+        if (tipo == "Meteor") {
             malla1.SetActive(false);
             meteor.SetActive(true);
             blackHole.SetActive(false);
@@ -489,12 +467,12 @@ public class Nave1 : MonoBehaviour {
             this.luzPropulsion1.gameObject.SetActive(false);
             propulsionMeteor.gameObject.SetActive(true);
             propulsionBlackHole.gameObject.SetActive(false);
-            (((SphereCollider)(this.GetComponent(typeof(SphereCollider)))) as SphereCollider).radius = 4.4f;
+            ((SphereCollider)this.GetComponent(typeof(SphereCollider))).radius = 4.4f;
             nivelVida = 1.0f;
             nivelVidaDest = 1.0f;
         }
         else {
-            if (_switch11 == "BlackHole") {
+            if (tipo == "BlackHole") {
                 malla1.SetActive(false);
                 meteor.SetActive(false);
                 blackHole.SetActive(true);
@@ -502,7 +480,7 @@ public class Nave1 : MonoBehaviour {
                 this.luzPropulsion1.gameObject.SetActive(false);
                 propulsionMeteor.gameObject.SetActive(false);
                 propulsionBlackHole.gameObject.SetActive(true);
-                (((SphereCollider)(this.GetComponent(typeof(SphereCollider)))) as SphereCollider).radius = 2.7f;
+                ((SphereCollider)this.GetComponent(typeof(SphereCollider))).radius = 2.7f;
                 audioSourceBlackHole.PlayOneShot(audioBlackHole, ((1 * ac1.mainFXVolume) / 0.7f));
             }
             else {
@@ -511,25 +489,18 @@ public class Nave1 : MonoBehaviour {
                 blackHole.SetActive(false);
                 propulsionMeteor.gameObject.SetActive(false);
                 propulsionBlackHole.gameObject.SetActive(false);
-                (((SphereCollider)(this.GetComponent(typeof(SphereCollider)))) as SphereCollider).radius = 2.7f;
+                ((SphereCollider)this.GetComponent(typeof(SphereCollider))).radius = 2.7f;
             }
         }
     }
     
     public virtual String BuscarDescripcionArma(String aS) {
         if ((controller != null)) {
-			
-			{
-				var ds2 = BooUtils.GetEnumerator(controller.listaPonderadaItemsCalavera);
-				while (ds2.MoveNext()) {
-					ItemPonderado ip = ((ItemPonderado)(ds2.Current));
-					{
-						if ((ip.tipo == aS)) {
-							return ip.descripcion;
-						}
-					}
-				}
-			}
+            foreach (ItemPonderado ip in controller.listaPonderadaItemsCalavera) {
+                if ((ip.tipo == aS)) {
+                    return ip.descripcion;
+                }
+            }
         }
         return null;
     }
@@ -540,7 +511,7 @@ public class Nave1 : MonoBehaviour {
     
     [RPC()]
     public virtual void Explotar() {
-        GameObject expFX = ((GameObject)(Instantiate(fxExplosion, this.transform.position, this.transform.rotation) as GameObject));
+        GameObject expFX = (GameObject)Instantiate(fxExplosion, this.transform.position, this.transform.rotation);
         expFX.transform.parent = this.transform;
         audioNave.PlayOneShot(audioExplosion, ((2 * ac1.mainFXVolume) / 0.7f));
         Camara1.SendMessage("Shake", 0.5f);
@@ -551,9 +522,8 @@ public class Nave1 : MonoBehaviour {
         float nuevoNvlCalentamiento = 0;
         float nuevoNvlCalentamientoDest = 0;
         if ((!(nivelCalentamiento >= 0.8f))) {
-            String _switch12 = armaSeleccionada;
-            if (_switch12 == "DisparoNormal") {
-                Proyectil1 proyectil = ((Proyectil1)(Instantiate(proyectil1, puntoDisparo.position, this.transform.rotation) as Proyectil1));
+            if (armaSeleccionada == "DisparoNormal") {
+                Proyectil1 proyectil = (Proyectil1)Instantiate(proyectil1, puntoDisparo.position, this.transform.rotation);
                 if (Network.isServer) {
                     gd1.ContarShot(playerNumber);
                 }
@@ -562,8 +532,8 @@ public class Nave1 : MonoBehaviour {
                 nuevoNvlCalentamiento = 0.05f;
             }
             else {
-                if (_switch12 == "LaserBeam") {
-                    LaserBeam1 laser = ((LaserBeam1)(Instantiate(laserBeam1, puntoDisparo.position, this.transform.rotation) as LaserBeam1));
+                if (armaSeleccionada == "LaserBeam") {
+                    LaserBeam1 laser = (LaserBeam1)Instantiate(laserBeam1, puntoDisparo.position, this.transform.rotation);
                     if (Network.isServer) {
                         gd1.ContarShot(playerNumber);
                     }
@@ -573,9 +543,9 @@ public class Nave1 : MonoBehaviour {
                     nuevoNvlCalentamiento = 0.1f;
                 }
                 else {
-                    if (_switch12 == "HeatSeeker") {
+                    if (armaSeleccionada == "HeatSeeker") {
                         if (Network.isServer) {
-                            Misil1 HSproyectil = ((Misil1)(Network.Instantiate(misil1, puntoDisparo.position, this.transform.rotation, 0) as Misil1));
+                            Misil1 HSproyectil = (Misil1)Network.Instantiate(misil1, puntoDisparo.position, this.transform.rotation, 0);
                             HSproyectil.Inicializar(this);
                         }
                         if (Network.isServer) {
@@ -585,14 +555,14 @@ public class Nave1 : MonoBehaviour {
                         nuevoNvlCalentamiento = 0.15f;
                     }
                     else {
-                        if (_switch12 == "OutOfAmmo") {
+                        if (armaSeleccionada == "OutOfAmmo") {
                             if (!banderaOn) {
                                 bandera.SendMessage("ActivarBandera", true);
                                 banderaOn = true;
                             }
                         }
                         else {
-                            if (_switch12 == "Flamethrower") {
+                            if (armaSeleccionada == "Flamethrower") {
                                 lanzallamas.ActivarLlama(true);
                                 lanzallamasActivo = true;
                                 audioSourceLanzallamas.Play();
@@ -612,8 +582,7 @@ public class Nave1 : MonoBehaviour {
     
     [RPC()]
     public virtual void FinalizarDisparo() {
-        String _switch13 = armaSeleccionada;
-        if (_switch13 == "Flamethrower") {
+        if (armaSeleccionada == "Flamethrower") {
             lanzallamas.ActivarLlama(false);
             lanzallamasActivo = false;
             audioSourceLanzallamas.Stop();
@@ -653,99 +622,58 @@ public class Nave1 : MonoBehaviour {
     }
     
     public virtual Nave1 BuscarNavePorPlayerNumber(int pN) {
-        Nave1 nave = null;
-		
-		{
-			GameObject[] naves = GameObject.FindGameObjectsWithTag("Nave");
-			int indice = 0;
-			int total = naves.Length;
-			while (indice < total) {
-				GameObject go = naves[indice];
-				{
-					nave = ((Nave1)(go.GetComponent(typeof(Nave1))));
-					if ((nave.playerNumber == pN)) {
-						return nave;
-					}
-				}
-				indice++;
-			}
-		}
+        foreach (GameObject go in GameObject.FindGameObjectsWithTag("Nave")) {
+            Nave1 nave = (Nave1)go.GetComponent(typeof(Nave1));
+            if ((nave.playerNumber == pN)) {
+                return nave;
+            }
+        }
         return null;
     }
     
     public virtual void RefreshEnemigas() {
         listaNavesEnemigas.Clear();
-		
-		{
-			GameObject[] naves = GameObject.FindGameObjectsWithTag("Nave");
-			int indice = 0;
-			int total = naves.Length;
-			while (indice < total) {
-				GameObject go = naves[indice];
-				{
-					Nave1 n1 = ((Nave1)(go.GetComponent(typeof(Nave1))));
-					if ((n1.playerNumber != playerNumber)) {
-						listaNavesEnemigas.Push(n1);
-					}
-				}
-				indice++;
-			}
-		}
+        foreach (GameObject go in GameObject.FindGameObjectsWithTag("Nave")) {
+            Nave1 n1 = (Nave1)go.GetComponent(typeof(Nave1));
+            if ((n1.playerNumber != playerNumber)) {
+                listaNavesEnemigas.Push(n1);
+            }
+        }
     }
     
     public virtual void CheckHitBlackHole() {
-		
-		{
-			var ds3 = BooUtils.GetEnumerator(listaNavesEnemigas);
-			while (ds3.MoveNext()) {
-				Nave1 n1 = ((Nave1)(Boo.Lang.Runtime.RuntimeServices.Coerce(ds3.Current, typeof(Nave1))));
-				{
-					if ((n1.Activa() && (n1.armaSeleccionada == "BlackHole"))) {
-						Vector3 dist = (n1.transform.position - this.transform.position);
-							BooUtils.Update(ds3, n1);
-						if (!(dist.magnitude >= radioDamageBlackHole)) {
-							this.networkView.RPC("Hit", RPCMode.AllBuffered, new System.Object[] {
-								damageBlackHole, 
-								n1.playerNumber});
-								BooUtils.Update(ds3, n1);
-							if (Network.isServer) {
-								gd1.ContarSpecialHit(n1.playerNumber);
-									BooUtils.Update(ds3, n1);
-							}
-						}
-					}
-				}
-			}
-		}
+        foreach (Nave1 n1 in listaNavesEnemigas) {
+            if ((n1.Activa() && (n1.armaSeleccionada == "BlackHole"))) {
+                Vector3 dist = (n1.transform.position - this.transform.position);
+                if (!(dist.magnitude >= radioDamageBlackHole)) {
+                    this.networkView.RPC("Hit", RPCMode.AllBuffered, new System.Object[] {
+						damageBlackHole, 
+						n1.playerNumber});
+                    if (Network.isServer) {
+                        gd1.ContarSpecialHit(n1.playerNumber);
+                    }
+                }
+            }
+        }
     }
     
     public virtual void CheckHitFlamethrower() {
-		
-		{
-			var ds4 = BooUtils.GetEnumerator(listaNavesEnemigas);
-			while (ds4.MoveNext()) {
-				Nave1 n1 = ((Nave1)(Boo.Lang.Runtime.RuntimeServices.Coerce(ds4.Current, typeof(Nave1))));
-				{
-					if ((n1.Activa() && (n1.armaSeleccionada == "Flamethrower"))) {
-						if ((n1.lanzallamasActivo == true)) {
-							Vector3 dist = (this.transform.position - n1.transform.position);
-								BooUtils.Update(ds4, n1);
-							float magnitude = dist.magnitude;
-							if ((!(magnitude >= radioDamageFlamethrower) && (!(Mathf.Abs(Vector3.Angle(n1.transform.forward, dist)) >= anguloDamageFlamethrower)))) {
-								float damage = ((2 * damageFlamethrower) * (1 - (magnitude / radioDamageFlamethrower)));
-								this.networkView.RPC("Hit", RPCMode.AllBuffered, new System.Object[] {
-									damage, 
-									n1.playerNumber});
-									BooUtils.Update(ds4, n1);
-								if (Network.isServer) {
-									gd1.ContarSpecialHit(n1.playerNumber);
-										BooUtils.Update(ds4, n1);
-								}
-							}
-						}
-					}
-				}
-			}
-		}
+        foreach (Nave1 n1 in listaNavesEnemigas) {
+            if ((n1.Activa() && (n1.armaSeleccionada == "Flamethrower"))) {
+                if ((n1.lanzallamasActivo == true)) {
+                    Vector3 dist = (this.transform.position - n1.transform.position);
+                    float magnitude = dist.magnitude;
+                    if ((!(magnitude >= radioDamageFlamethrower) && (!(Mathf.Abs(Vector3.Angle(n1.transform.forward, dist)) >= anguloDamageFlamethrower)))) {
+                        float damage = ((2 * damageFlamethrower) * (1 - (magnitude / radioDamageFlamethrower)));
+                        this.networkView.RPC("Hit", RPCMode.AllBuffered, new System.Object[] {
+							damage, 
+							n1.playerNumber});
+                        if (Network.isServer) {
+                            gd1.ContarSpecialHit(n1.playerNumber);
+                        }
+                    }
+                }
+            }
+        }
     }
 }
