@@ -47,10 +47,10 @@ public class Controller1 : UnityEngine.MonoBehaviour {
         Camara1 = UnityEngine.GameObject.Find("Main Camera").camera;
         ScrTrans1 = GetComponent<ScreenTransition1>();
         pd1 = UnityEngine.GameObject.FindGameObjectWithTag("PlayerData").GetComponent<PlayerData1>();
-        gd1 = (GameData1)UnityEngine.GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData1>();
+        gd1 = UnityEngine.GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData1>();
         ac1 = UnityEngine.GameObject.FindGameObjectWithTag("AudioController").GetComponent<AudioController1>();
         ac1.LoadMusicTrack(2);
-        ac1.FadeIn((float)(2));
+        ac1.FadeIn(2);
         cuentaRegresiva1 = GetComponent<pantallaJuego1CuentaRegresiva>();
         DeterminarLimitesPantalla();
         InicializarListaItems();
@@ -65,7 +65,7 @@ public class Controller1 : UnityEngine.MonoBehaviour {
             pantallaIniciada = true;
         }
         if (!juegoIniciado) {
-            if (!(UnityEngine.Time.time <= timerCuentaRegresiva) ? !pantallaSaliendo : false)
+            if (!(UnityEngine.Time.time <= timerCuentaRegresiva) && !pantallaSaliendo)
                 juegoIniciado = true;
         }
          else {
@@ -78,8 +78,7 @@ public class Controller1 : UnityEngine.MonoBehaviour {
                     timerSyncGameStats = UnityEngine.Time.time + tiempoSyncGameStats;
                     SyncGameStats();
                 }
-                string a = gd1.gameType;
-                if (a == GameType.GT_15KD_v2B || a == GameType.GT_15KD_2PvB || a == GameType.GT_15KD_3P)
+                if (gd1.gameType == GameType.GT_15KD_v2B || gd1.gameType == GameType.GT_15KD_2PvB || gd1.gameType == GameType.GT_15KD_3P)
                     if (gd1.playerGameStats[0].numberKills >= 15 || gd1.playerGameStats[1].numberKills >= 15 || gd1.playerGameStats[2].numberKills >= 15) {
                         gd1.CalcularPosiciones();
                         SyncGameStats();
@@ -91,80 +90,68 @@ public class Controller1 : UnityEngine.MonoBehaviour {
                 DeterminarCalaverasActivas();
             }
         }
-        if (pantallaSaliendo ? !(UnityEngine.Time.time <= timerExit1) : false)
+        if (pantallaSaliendo && !(UnityEngine.Time.time <= timerExit1))
             UnityEngine.Application.LoadLevel("GameResults");
     }
     public virtual void DeterminarLimitesPantalla() {
-        UnityEngine.Vector3 a;
-        a = default(UnityEngine.Vector3);
-        UnityEngine.Vector3 b;
-        b = default(UnityEngine.Vector3);
-        UnityEngine.Ray f;
-        f = default(UnityEngine.Ray);
-        UnityEngine.Plane g;
-        g = default(UnityEngine.Plane);
-        float i;
-        i = default(float);
-        g = new UnityEngine.Plane(new UnityEngine.Vector3((float)(0), (float)(0), (float)(1)), UnityEngine.Vector3.zero);
-        i = 0;
-        f = Camara1.ScreenPointToRay(new UnityEngine.Vector3((float)(0), (float)(0), (float)(0)));
-        if (g.Raycast(f, out i))
-            a = f.GetPoint(distance: i);
-        i = 0;
-        f = Camara1.ScreenPointToRay(new UnityEngine.Vector3(Camara1.pixelWidth, Camara1.pixelHeight, (float)(0)));
-        if (g.Raycast(f, out i))
-            b = f.GetPoint(distance: i);
-        rectLimitesPantalla.x = b.x;
-        rectLimitesPantalla.y = a.y;
-        rectLimitesPantalla.width = a.x - b.x;
-        rectLimitesPantalla.height = b.y - a.y;
+        UnityEngine.Vector3 limite1 = new UnityEngine.Vector3();
+        UnityEngine.Vector3 limite2 = new UnityEngine.Vector3();
+        UnityEngine.Ray ClickedRay1;
+        UnityEngine.Plane GroundLevel1 = new UnityEngine.Plane(new UnityEngine.Vector3(0, 0, 1), UnityEngine.Vector3.zero);
+        float Distance1 = 0;
+        ClickedRay1 = Camara1.ScreenPointToRay(new UnityEngine.Vector3(0, 0, 0));
+        if (GroundLevel1.Raycast(ClickedRay1, out Distance1))
+            limite1 = ClickedRay1.GetPoint(distance: Distance1);
+        Distance1 = 0;
+        ClickedRay1 = Camara1.ScreenPointToRay(new UnityEngine.Vector3(Camara1.pixelWidth, Camara1.pixelHeight, 0));
+        if (GroundLevel1.Raycast(ClickedRay1, out Distance1))
+            limite2 = ClickedRay1.GetPoint(distance: Distance1);
+        rectLimitesPantalla.x = limite2.x;
+        rectLimitesPantalla.y = limite1.y;
+        rectLimitesPantalla.width = limite1.x - limite2.x;
+        rectLimitesPantalla.height = limite2.y - limite1.y;
     }
     public virtual void InicializarListaItems() {
-        ItemPonderado a;
-        a = default(ItemPonderado);
-        ItemPonderado b = a;
+        ItemPonderado item = new ItemPonderado();
         listaPonderadaItemsCalavera = new UnityScript.Lang.Array();
-        b.tipo = "DisparoNormal";
-        b.ponderacion = 0f;
-        b.descripcion = "Photon Gun";
-        listaPonderadaItemsCalavera.push(b);
-        b.tipo = "LaserBeam";
-        b.ponderacion = 1f;
-        b.descripcion = "Laser Beam";
-        listaPonderadaItemsCalavera.push(b);
-        b.tipo = "HeatSeeker";
-        b.ponderacion = 1f;
-        b.descripcion = "Heatseeker";
-        listaPonderadaItemsCalavera.push(b);
-        b.tipo = "OutOfAmmo";
-        b.ponderacion = 1f;
-        b.descripcion = "Out of Ammo";
-        listaPonderadaItemsCalavera.push(b);
-        b.tipo = "Meteor";
-        b.ponderacion = 1f;
-        b.descripcion = "Meteor";
-        listaPonderadaItemsCalavera.push(b);
-        b.tipo = "BlackHole";
-        b.ponderacion = 1f;
-        b.descripcion = "Black Hole";
-        listaPonderadaItemsCalavera.push(b);
-        b.tipo = "Flamethrower";
-        b.ponderacion = 1f;
-        b.descripcion = "Flamethrower";
-        listaPonderadaItemsCalavera.push(b);
+        item.tipo = "DisparoNormal";
+        item.ponderacion = 0f;
+        item.descripcion = "Photon Gun";
+        listaPonderadaItemsCalavera.push(item);
+        item.tipo = "LaserBeam";
+        item.ponderacion = 1f;
+        item.descripcion = "Laser Beam";
+        listaPonderadaItemsCalavera.push(item);
+        item.tipo = "HeatSeeker";
+        item.ponderacion = 1f;
+        item.descripcion = "Heatseeker";
+        listaPonderadaItemsCalavera.push(item);
+        item.tipo = "OutOfAmmo";
+        item.ponderacion = 1f;
+        item.descripcion = "Out of Ammo";
+        listaPonderadaItemsCalavera.push(item);
+        item.tipo = "Meteor";
+        item.ponderacion = 1f;
+        item.descripcion = "Meteor";
+        listaPonderadaItemsCalavera.push(item);
+        item.tipo = "BlackHole";
+        item.ponderacion = 1f;
+        item.descripcion = "Black Hole";
+        listaPonderadaItemsCalavera.push(item);
+        item.tipo = "Flamethrower";
+        item.ponderacion = 1f;
+        item.descripcion = "Flamethrower";
+        listaPonderadaItemsCalavera.push(item);
     }
     public virtual void OnGUI() {
     }
     public virtual void IniciarJuego() {
-        int a;
-        a = default(int);
         localPlayerNumber = pd1.gamePlayerNumber;
         SpawnPlayer(playerNumber: pd1.gamePlayerNumber, playerName: gd1.playerNames[pd1.gamePlayerNumber], tipoNave: gd1.playerNaveSeleccionada[pd1.gamePlayerNumber], tipoControl: gd1.playerTypes[pd1.gamePlayerNumber]);
         if (UnityEngine.Network.isServer) {
-            a = 0;
-            for (; a < 3; a++)
-                if (gd1.playerTypes[a] == PlayerType.bot)
-                    SpawnPlayer(playerNumber: a, playerName: gd1.playerNames[a], tipoNave: gd1.playerNaveSeleccionada[a], tipoControl: gd1.playerTypes[a]);
+            for (int p = 0; p < 3; p++)
+                if (gd1.playerTypes[p] == PlayerType.bot)
+                    SpawnPlayer(playerNumber: p, playerName: gd1.playerNames[p], tipoNave: gd1.playerNaveSeleccionada[p], tipoControl: gd1.playerTypes[p]);
         }
         timerCuentaRegresiva = UnityEngine.Time.time + tiempoCuentaRegresiva;
         cuentaRegresiva1.IniciarCuenta();
@@ -179,91 +166,77 @@ public class Controller1 : UnityEngine.MonoBehaviour {
     }
     [UnityEngine.RPC]
     public virtual void SpawnPlayer(int playerNumber, string playerName, int tipoNave, string tipoControl) {
-        UnityEngine.GameObject a = null;
-        Nave1 b = null;
-        int f = tipoNave;
-        if (f == 0)
-            a = (UnityEngine.GameObject)UnityEngine.Network.Instantiate((UnityEngine.Object)nave1, position: spawnPosition1.transform.position, rotation: spawnPosition1.transform.rotation, group: 0);
-        else if (f == 1)
-            a = (UnityEngine.GameObject)UnityEngine.Network.Instantiate((UnityEngine.Object)nave2, position: spawnPosition2.transform.position, rotation: spawnPosition2.transform.rotation, group: 0);
-        else if (f == 2)
-            a = (UnityEngine.GameObject)UnityEngine.Network.Instantiate((UnityEngine.Object)nave3, position: spawnPosition3.transform.position, rotation: spawnPosition3.transform.rotation, group: 0);
-        b = (Nave1)a.GetComponent<Nave1>();
-        a.networkView.RPC("Inicializar", UnityEngine.RPCMode.AllBuffered, new object[]{playerNumber, playerName, tipoControl});
+        UnityEngine.GameObject objNave = null;
+        Nave1 nave = null;
+        if (tipoNave == 0)
+            objNave = (UnityEngine.GameObject)UnityEngine.Network.Instantiate(nave1, position: spawnPosition1.transform.position, rotation: spawnPosition1.transform.rotation, group: 0);
+        else if (tipoNave == 1)
+            objNave = (UnityEngine.GameObject)UnityEngine.Network.Instantiate(nave2, position: spawnPosition2.transform.position, rotation: spawnPosition2.transform.rotation, group: 0);
+        else if (tipoNave == 2)
+            objNave = (UnityEngine.GameObject)UnityEngine.Network.Instantiate(nave3, position: spawnPosition3.transform.position, rotation: spawnPosition3.transform.rotation, group: 0);
+        nave = objNave.GetComponent<Nave1>();
+        objNave.networkView.RPC("Inicializar", UnityEngine.RPCMode.AllBuffered, new object[]{playerNumber, playerName, tipoControl});
         if (tipoControl == PlayerType.bot) {
-            UnityEngine.GameObject g = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)bot1);
-            Bot1 i = (Bot1)g.GetComponent<Bot1>();
-            i.nave = b;
-            i.controller = this;
-            b.bot = i;
-            listaBots.Push(g);
+            UnityEngine.GameObject objBot = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(bot1);
+            Bot1 bot = objBot.GetComponent<Bot1>();
+            bot.nave = nave;
+            bot.controller = this;
+            nave.bot = bot;
+            listaBots.Push(objBot);
         }
     }
     public virtual void ColocarCalavera() {
         if (UnityEngine.Network.isServer) {
-            int a = (int)UnityEngine.Mathf.Floor(UnityEngine.Random.value * 3);
-            UnityEngine.GameObject f = null;
-            Calavera1 g = null;
-            int i = a;
-            if (i == 0)
-                f = calavera1;
-            else if (i == 1)
-                f = calavera2;
-            else if (i == 2)
-                f = calavera3;
-            g = (Calavera1)((UnityEngine.GameObject)UnityEngine.Network.Instantiate((UnityEngine.Object)f, position: PuntoAleatorioEnPantalla(), rotation: UnityEngine.Quaternion.identity, group: 0)).GetComponent<Calavera1>();
-            g.tipo = ElegirItemPonderado(a: listaPonderadaItemsCalavera).tipo;
+            int indice = (int)UnityEngine.Mathf.Floor(UnityEngine.Random.value * 3);
+            UnityEngine.GameObject objCalavera = null;
+            Calavera1 calavera = null;
+            if (indice == 0)
+                objCalavera = calavera1;
+            else if (indice == 1)
+                objCalavera = calavera2;
+            else if (indice == 2)
+                objCalavera = calavera3;
+            calavera = ((UnityEngine.GameObject)UnityEngine.Network.Instantiate(objCalavera, position: PuntoAleatorioEnPantalla(), rotation: UnityEngine.Quaternion.identity, group: 0)).GetComponent<Calavera1>();
+            calavera.tipo = ElegirItemPonderado(listaPonderadaItemsCalavera).tipo;
         }
     }
     public virtual void DeterminarCalaverasActivas() {
         listaCalaverasActivas.Clear();
-        int a = 0;
-        UnityEngine.GameObject[] b = UnityEngine.GameObject.FindGameObjectsWithTag("Calavera");
-        for (int f = ((System.Array)b).Length; a < f; a++)
-            listaCalaverasActivas.Push(b[a]);
+        foreach (UnityEngine.GameObject calavera in UnityEngine.GameObject.FindGameObjectsWithTag("Calavera"))
+            listaCalaverasActivas.Push(calavera);
     }
-    public virtual ItemPonderado ElegirItemPonderado(UnityScript.Lang.Array a) {
-        ItemPonderado b;
-        b = default(ItemPonderado);
-        ItemPonderado f = b;
-        int g = a.length;
-        float i = 0f;
-        float[] r = new float[g + 1];
-        int v;
-        v = default(int);
-        float w;
-        w = default(float);
-        v = 0;
-        for (; v < g; v++) {
-            f = (ItemPonderado)a[v];
-            i += f.ponderacion;
+    public virtual ItemPonderado ElegirItemPonderado(UnityScript.Lang.Array lista) {
+        ItemPonderado item = new ItemPonderado();
+        int total = lista.length;
+        float sumaPonderaciones = 0f;
+        float[] limites = new float[total + 1];
+        float azar;
+        for (int v = 0; v < total; v++) {
+            item = (ItemPonderado)lista[v];
+            sumaPonderaciones += item.ponderacion;
         }
-        r[0] = 0;
-        v = 0;
-        for (; v < g; v++) {
-            f = (ItemPonderado)a[v];
-            r[v + 1] = r[v] + f.ponderacion / i;
+        limites[0] = 0;
+        for (int v = 0; v < total; v++) {
+            item = (ItemPonderado)lista[v];
+            limites[v + 1] = limites[v] + item.ponderacion / sumaPonderaciones;
         }
-        w = UnityEngine.Random.value;
-        v = 0;
-        for (; v < g; v++)
-            if (!(w < r[v]) ? !(w >= r[v + 1]) : false) {
-                f = (ItemPonderado)a[v];
+        azar = UnityEngine.Random.value;
+        for (int v = 0; v < total; v++)
+            if (!(azar < limites[v]) && !(azar >= limites[v + 1])) {
+                item = (ItemPonderado)lista[v];
                 break;
             }
-        return f;
+        return item;
     }
     public virtual UnityEngine.Vector3 PuntoAleatorioEnPantalla() {
-        float a = rectLimitesPantalla.x + (0.1f + UnityEngine.Random.value * 0.8f) * rectLimitesPantalla.width;
-        float b = rectLimitesPantalla.y + (0.1f + UnityEngine.Random.value * 0.8f) * rectLimitesPantalla.height;
-        return new UnityEngine.Vector3(x: a, y: b, z: (float)(0));
+        float xPos = rectLimitesPantalla.x + (0.1f + UnityEngine.Random.value * 0.8f) * rectLimitesPantalla.width;
+        float yPos = rectLimitesPantalla.y + (0.1f + UnityEngine.Random.value * 0.8f) * rectLimitesPantalla.height;
+        return new UnityEngine.Vector3(xPos, yPos, 0);
     }
     public virtual void SyncGameStats() {
-        PlayerGameStats a;
-        a = default(PlayerGameStats);
-        for (int b = 0; b < 3; b++) {
-            a = gd1.playerGameStats[b];
-            gd1.ngm1.networkView.RPC("NPM_SyncGameStats", UnityEngine.RPCMode.OthersBuffered, new object[]{b, a.finalPosition, a.numberKills, a.numberDeaths, a.killsToDeathsRate, a.numberShots, a.numberHits, a.hitRate, a.numberSpecialHits, a.numberItemsCollected});
+        for (int p = 0; p < 3; p++) {
+            PlayerGameStats stats = gd1.playerGameStats[p];
+            gd1.ngm1.networkView.RPC("NPM_SyncGameStats", UnityEngine.RPCMode.OthersBuffered, new object[]{p, stats.finalPosition, stats.numberKills, stats.numberDeaths, stats.killsToDeathsRate, stats.numberShots, stats.numberHits, stats.hitRate, stats.numberSpecialHits, stats.numberItemsCollected});
         }
     }
 }

@@ -63,29 +63,26 @@ public class ControllerGameResults : UnityEngine.MonoBehaviour {
         }
     }
     public virtual void UbicarNaves() {
-        int a;
-        a = default(int);
-        for (int b = 0; b < 3; b++) {
-            a = gd1.playerGameStats[b].finalPosition;
-            int f = a;
-            if (f == 2) {
+        for (int p = 0; p < 3; p++) {
+            int posicion = gd1.playerGameStats[p].finalPosition;
+            if (posicion == 2) {
                 if (cuentaSegundaPosicion == 0) {
-                    naves[gd1.playerNaveSeleccionada[b]].transform.position = spawnPosition2.transform.position;
-                    posTabla[1] = b;
+                    naves[gd1.playerNaveSeleccionada[p]].transform.position = spawnPosition2.transform.position;
+                    posTabla[1] = p;
                 }
                  else {
-                    naves[gd1.playerNaveSeleccionada[b]].transform.position = spawnPosition2_2.transform.position;
-                    posTabla[2] = b;
+                    naves[gd1.playerNaveSeleccionada[p]].transform.position = spawnPosition2_2.transform.position;
+                    posTabla[2] = p;
                 }
                 cuentaSegundaPosicion++;
             }
-             else if (f == 3) {
-                naves[gd1.playerNaveSeleccionada[b]].transform.position = spawnPosition3.transform.position;
-                posTabla[2] = b;
+             else if (posicion == 3) {
+                naves[gd1.playerNaveSeleccionada[p]].transform.position = spawnPosition3.transform.position;
+                posTabla[2] = p;
             }
-             else if (f == 1) {
-                naves[gd1.playerNaveSeleccionada[b]].transform.position = spawnPosition1.transform.position;
-                posTabla[0] = b;
+             else if (posicion == 1) {
+                naves[gd1.playerNaveSeleccionada[p]].transform.position = spawnPosition1.transform.position;
+                posTabla[0] = p;
             }
         }
     }
@@ -94,30 +91,23 @@ public class ControllerGameResults : UnityEngine.MonoBehaviour {
         timerExit1 = UnityEngine.Time.time + tiempoExit1;
         pantallaSaliendo = true;
         ScrTrans1.FadeOut(0.5f);
-        ac1.FadeOut((float)(2));
+        ac1.FadeOut(2);
     }
     public virtual void DeterminarLimitesPantalla() {
-        UnityEngine.Vector3 a;
-        a = default(UnityEngine.Vector3);
-        UnityEngine.Vector3 b;
-        b = default(UnityEngine.Vector3);
-        UnityEngine.Ray f;
-        f = default(UnityEngine.Ray);
-        UnityEngine.Plane g;
-        g = default(UnityEngine.Plane);
-        float i;
-        i = default(float);
-        g = new UnityEngine.Plane(new UnityEngine.Vector3((float)(0), (float)(0), (float)(1)), UnityEngine.Vector3.zero);
-        i = 0;
-        f = Camara1.ScreenPointToRay(new UnityEngine.Vector3((float)(0), (float)(0), (float)(0)));
-        if (g.Raycast(f, out i)) a = f.GetPoint(i);
-        i = 0;
-        f = Camara1.ScreenPointToRay(new UnityEngine.Vector3(Camara1.pixelWidth, Camara1.pixelHeight, (float)(0)));
-        if (g.Raycast(f, out i)) b = f.GetPoint(i);
-        rectLimitesPantalla.x = b.x;
-        rectLimitesPantalla.y = a.y;
-        rectLimitesPantalla.width = a.x - b.x;
-        rectLimitesPantalla.height = b.y - a.y;
+        UnityEngine.Vector3 limite1 = new UnityEngine.Vector3();
+        UnityEngine.Vector3 limite2 = new UnityEngine.Vector3();
+        UnityEngine.Ray ClickedRay1;
+        UnityEngine.Plane GroundLevel1 = new UnityEngine.Plane(new UnityEngine.Vector3(0, 0, 1), UnityEngine.Vector3.zero);
+        float Distance1 = 0;
+        ClickedRay1 = Camara1.ScreenPointToRay(new UnityEngine.Vector3(0, 0, 0));
+        if (GroundLevel1.Raycast(ClickedRay1, out Distance1)) limite1 = ClickedRay1.GetPoint(Distance1);
+        Distance1 = 0;
+        ClickedRay1 = Camara1.ScreenPointToRay(new UnityEngine.Vector3(Camara1.pixelWidth, Camara1.pixelHeight, 0));
+        if (GroundLevel1.Raycast(ClickedRay1, out Distance1)) limite2 = ClickedRay1.GetPoint(Distance1);
+        rectLimitesPantalla.x = limite2.x;
+        rectLimitesPantalla.y = limite1.y;
+        rectLimitesPantalla.width = limite1.x - limite2.x;
+        rectLimitesPantalla.height = limite2.y - limite1.y;
     }
     public virtual void OnGUI() {
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(99 * scaleXY, 18 * scaleXY, 825 * scaleXY, 28 * scaleXY), texTitle, UnityEngine.ScaleMode.StretchToFill);
@@ -126,35 +116,32 @@ public class ControllerGameResults : UnityEngine.MonoBehaviour {
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(337 * scaleXY, 191 * scaleXY, 33 * scaleXY, 40 * scaleXY), texPos[1], UnityEngine.ScaleMode.StretchToFill);
         if (cuentaSegundaPosicion == 1) UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(666 * scaleXY, 233 * scaleXY, 34 * scaleXY, 40 * scaleXY), texPos[2], UnityEngine.ScaleMode.StretchToFill);
         else UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(666 * scaleXY, 191 * scaleXY, 33 * scaleXY, 40 * scaleXY), texPos[1], UnityEngine.ScaleMode.StretchToFill);
-        int a;
-        a = default(int);
-        float b = 0;
-        int f;
-        for (f = 0; f < 3; f++) {
-            a = gd1.playerGameStats[posTabla[f]].finalPosition;
-            GS1.normal.textColor = colorPos[a - 1];
+        int posicion;
+        float ratio = 0;
+        int fila;
+        for (fila = 0; fila < 3; fila++) {
+            posicion = gd1.playerGameStats[posTabla[fila]].finalPosition;
+            GS1.normal.textColor = colorPos[posicion - 1];
             GS1.alignment = UnityEngine.TextAnchor.UpperCenter;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(288 * scaleXY, ((577 + f * 22) * scaleXY), 0, 0), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, a), GS1);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(288 * scaleXY, ((577 + fila * 22) * scaleXY), 0, 0), string.Empty + posicion, GS1);
             GS1.alignment = UnityEngine.TextAnchor.UpperLeft;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(316 * scaleXY, ((577 + f * 22) * scaleXY), 0, 0), gd1.playerNames[posTabla[f]], GS1);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(316 * scaleXY, ((577 + fila * 22) * scaleXY), 0, 0), gd1.playerNames[posTabla[fila]], GS1);
             GS1.alignment = UnityEngine.TextAnchor.UpperCenter;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(506 * scaleXY, ((577 + f * 22) * scaleXY), 0, 0), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, gd1.playerGameStats[posTabla[f]].numberKills), GS1);
-            UnityEngine.GUI.Label(new UnityEngine.Rect(559 * scaleXY, ((577 + f * 22) * scaleXY), 0, 0), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, gd1.playerGameStats[posTabla[f]].numberDeaths), GS1);
-            b = gd1.playerGameStats[posTabla[f]].killsToDeathsRate;
-            if (b != -1) UnityEngine.GUI.Label(new UnityEngine.Rect(643 * scaleXY, ((577 + f * 22) * scaleXY), 0, 0), Boo.Lang.Runtime.RuntimeServices.op_Addition((100f * b).ToString("F1"), "%"), GS1);
-            else UnityEngine.GUI.Label(new UnityEngine.Rect(643 * scaleXY, ((577 + f * 22) * scaleXY), 0, 0), "Flawless", GS1);
-            UnityEngine.GUI.Label(new UnityEngine.Rect(725 * scaleXY, ((577 + f * 22) * scaleXY), 0, 0), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, gd1.playerGameStats[posTabla[f]].numberShots), GS1);
-            b = gd1.playerGameStats[posTabla[f]].hitRate;
-            if (b != -1) UnityEngine.GUI.Label(new UnityEngine.Rect(790 * scaleXY, ((577 + f * 22) * scaleXY), 0, 0), Boo.Lang.Runtime.RuntimeServices.op_Addition((100f * b).ToString("F1"), "%"), GS1);
-            else UnityEngine.GUI.Label(new UnityEngine.Rect(790 * scaleXY, ((577 + f * 22) * scaleXY), 0, 0), "-", GS1);
-            UnityEngine.GUI.Label(new UnityEngine.Rect(861 * scaleXY, ((577 + f * 22) * scaleXY), 0, 0), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, gd1.playerGameStats[posTabla[f]].numberSpecialHits), GS1);
-            UnityEngine.GUI.Label(new UnityEngine.Rect(939 * scaleXY, ((577 + f * 22) * scaleXY), 0, 0), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, gd1.playerGameStats[posTabla[f]].numberItemsCollected), GS1);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(506 * scaleXY, ((577 + fila * 22) * scaleXY), 0, 0), string.Empty + gd1.playerGameStats[posTabla[fila]].numberKills, GS1);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(559 * scaleXY, ((577 + fila * 22) * scaleXY), 0, 0), string.Empty + gd1.playerGameStats[posTabla[fila]].numberDeaths, GS1);
+            ratio = gd1.playerGameStats[posTabla[fila]].killsToDeathsRate;
+            if (ratio != -1) UnityEngine.GUI.Label(new UnityEngine.Rect(643 * scaleXY, ((577 + fila * 22) * scaleXY), 0, 0), (100f * ratio).ToString("F1") + "%", GS1);
+            else UnityEngine.GUI.Label(new UnityEngine.Rect(643 * scaleXY, ((577 + fila * 22) * scaleXY), 0, 0), "Flawless", GS1);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(725 * scaleXY, ((577 + fila * 22) * scaleXY), 0, 0), string.Empty + gd1.playerGameStats[posTabla[fila]].numberShots, GS1);
+            ratio = gd1.playerGameStats[posTabla[fila]].hitRate;
+            if (ratio != -1) UnityEngine.GUI.Label(new UnityEngine.Rect(790 * scaleXY, ((577 + fila * 22) * scaleXY), 0, 0), (100f * ratio).ToString("F1") + "%", GS1);
+            else UnityEngine.GUI.Label(new UnityEngine.Rect(790 * scaleXY, ((577 + fila * 22) * scaleXY), 0, 0), "-", GS1);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(861 * scaleXY, ((577 + fila * 22) * scaleXY), 0, 0), string.Empty + gd1.playerGameStats[posTabla[fila]].numberSpecialHits, GS1);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(939 * scaleXY, ((577 + fila * 22) * scaleXY), 0, 0), string.Empty + gd1.playerGameStats[posTabla[fila]].numberItemsCollected, GS1);
         }
         UnityEngine.GUI.skin = GS_Button1;
-        string g;
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(515 * scaleXY, 670 * scaleXY, 185 * scaleXY, 32 * scaleXY), "Play Again")) {
-            g = gd1.gameType;
-            if (g == GameType.GT_15KD_v2B) SiguientePantalla("PlayerSelect");
+            if (gd1.gameType == GameType.GT_15KD_v2B) SiguientePantalla("PlayerSelect");
             ac1.PlayFX(0);
         }
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(724 * scaleXY, 670 * scaleXY, 185 * scaleXY, 32 * scaleXY), "Main Menu")) {
@@ -163,8 +150,8 @@ public class ControllerGameResults : UnityEngine.MonoBehaviour {
         }
     }
     public virtual UnityEngine.Vector3 PuntoAleatorioEnPantalla() {
-        float a = rectLimitesPantalla.x + (0.1f + UnityEngine.Random.value * 0.8f) * rectLimitesPantalla.width;
-        float b = rectLimitesPantalla.y + (0.1f + UnityEngine.Random.value * 0.8f) * rectLimitesPantalla.height;
-        return new UnityEngine.Vector3(a, b, (float)(0));
+        float xPos = rectLimitesPantalla.x + (0.1f + UnityEngine.Random.value * 0.8f) * rectLimitesPantalla.width;
+        float yPos = rectLimitesPantalla.y + (0.1f + UnityEngine.Random.value * 0.8f) * rectLimitesPantalla.height;
+        return new UnityEngine.Vector3(xPos, yPos, 0);
     }
 }
