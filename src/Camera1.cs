@@ -20,33 +20,25 @@ public class Camera1 : UnityEngine.MonoBehaviour {
     }
     public virtual void Update() {
         if (acercandoCamara) {
-            acercamiento = UnityEngine.Mathf.Lerp(acercamiento, (float)(0), UnityEngine.Time.deltaTime * 0.7f);
+            acercamiento = UnityEngine.Mathf.Lerp(acercamiento, 0, UnityEngine.Time.deltaTime * 0.7f);
             if (!(acercamiento >= 0.01f))
                 acercandoCamara = false;
         }
-        float a, b;
-        UnityEngine.Vector3 f;
-        float g;
-        UnityEngine.Vector3 i;
+        float intensidadShake;
+        UnityEngine.Vector3 angulos;
         if (!(UnityEngine.Time.time <= timerShake)) {
             shaking = false;
-            transform.position = posicionInicial + new UnityEngine.Vector3(x: (float)(0), y: -acercamiento * 0.1f, z: acercamiento);
-            b = rotacionInicial.z;
-            f = transform.eulerAngles;
-            float r;
-            f.z = r = b;
-            UnityEngine.Vector3 v;
-            transform.eulerAngles = v = f;
+            transform.position = posicionInicial + new UnityEngine.Vector3(0, -acercamiento * 0.1f, acercamiento);
+            angulos = transform.eulerAngles;
+            angulos.z = rotacionInicial.z;
+            transform.eulerAngles = angulos;
         }
         if (shaking) {
-            a = (timerShake - UnityEngine.Time.time) / duracionShake;
-            transform.position = posicionInicial + new UnityEngine.Vector3(x: UnityEngine.Random.value - 0.5f, y: UnityEngine.Random.value - 0.5f, z: UnityEngine.Random.value - 0.5f) * 2 * a;
-            g = rotacionInicial.z + (UnityEngine.Random.value - 0.5f) * 4 * a;
-            i = transform.eulerAngles;
-            float w;
-            i.z = w = g;
-            UnityEngine.Vector3 x;
-            transform.eulerAngles = x = i;
+            intensidadShake = (timerShake - UnityEngine.Time.time) / duracionShake;
+            transform.position = posicionInicial + new UnityEngine.Vector3(UnityEngine.Random.value - 0.5f, UnityEngine.Random.value - 0.5f, UnityEngine.Random.value - 0.5f) * 2 * intensidadShake;
+            angulos = transform.eulerAngles;
+            angulos.z = rotacionInicial.z + (UnityEngine.Random.value - 0.5f) * 4 * intensidadShake;
+            transform.eulerAngles = angulos;
         }
     }
     public virtual void Shake() {

@@ -282,12 +282,12 @@ public class NetworkGameManager : MonoBehaviour {
 	
 	// Generacion de string T
 	public virtual string RandomCode ( int numDigitos  ){
-		string writer = "";
-		int persona;
+		string codigo = "";
+		int digito;
 		for ( int i = 0; i < numDigitos; i++ ){
-			persona = (int)Mathf.Floor(Random.value*10);
-			writer += persona.ToString();
+			digito = (int)Mathf.Floor(Random.value*10);
+			codigo += digito.ToString();
 		}
-		return writer;
+		return codigo;
 	}
 }

@@ -15,13 +15,9 @@ public class pantallaJuego1CuentaRegresiva : MonoBehaviour
     private float scaleTex;
     private float scaleXY;
 
-    public pantallaJuego1CuentaRegresiva()
-    {
-    }
-
     public virtual void Start()
     {
-        this.Camara1 = (GameObject.Find("Main Camera") as GameObject).camera;
+        this.Camara1 = GameObject.Find("Main Camera").camera;
         this.ac1 = (AudioController1) GameObject.FindGameObjectWithTag("AudioController").GetComponent(typeof(AudioController1));
     }
 
@@ -38,7 +34,7 @@ public class pantallaJuego1CuentaRegresiva : MonoBehaviour
             }
             this.iTex = (int) Mathf.Floor(this.tiempoCuenta);
             this.alphaTex = this.tiempoCuenta - Mathf.Floor(this.tiempoCuenta);
-            this.scaleTex = 0.8f + (0.5f) / (1 + this.alphaTex);
+            this.scaleTex = 0.8f + 0.5f / (1 + this.alphaTex);
             if (this.iTex != this.iTexPrev && this.iTex != 0)
             {
                 this.ac1.PlayFX(2);
@@ -63,15 +59,13 @@ public class pantallaJuego1CuentaRegresiva : MonoBehaviour
                 alto = 111;
                 ancho = 111;
             }
-            float alpha = this.alphaTex;
             Color color = GUI.color;
-            color.a = alpha;
+            color.a = this.alphaTex;
             GUI.color = color;
             GUI.DrawTexture(new Rect((512 - ancho / 2 * this.scaleTex) * this.scaleXY, (384 - alto / 2 * this.scaleTex) * this.scaleXY, ancho * this.scaleXY * this.scaleTex, alto * this.scaleXY * this.scaleTex), this.texCuenta[this.iTex]);
-            int alphaOpaco = 1;
-            Color color2 = GUI.color;
-            color2.a = alphaOpaco;
-            GUI.color = color2;
+            color = GUI.color;
+            color.a = 1;
+            GUI.color = color;
         }
     }
 
@@ -79,9 +73,5 @@ public class pantallaJuego1CuentaRegresiva : MonoBehaviour
     {
         this.tiempoCuenta = 3.99f;
         this.cuentaIniciada = true;
-    }
-
-    public virtual void Main()
-    {
     }
 }

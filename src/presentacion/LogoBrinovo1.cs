@@ -8,13 +8,9 @@ public class LogoBrinovo1 : MonoBehaviour
     private Camera camara;
     private float dz;
 
-    public LogoBrinovo1()
-    {
-    }
-
     public virtual void Start()
     {
-        this.camara = (GameObject.Find("Main Camera") as GameObject).camera;
+        this.camara = GameObject.Find("Main Camera").camera;
     }
 
     public virtual void Update()
@@ -25,9 +21,5 @@ public class LogoBrinovo1 : MonoBehaviour
     public virtual void OnGUI()
     {
         GUI.DrawTexture(new Rect(0 - this.camara.pixelWidth * this.dz, 0 - this.camara.pixelHeight * this.dz, this.camara.pixelWidth * (1 + 2 * this.dz), this.camara.pixelHeight * (1 + 2 * this.dz)), this.logoBrinovo);
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -18,7 +18,7 @@ public class ScreenLogoBrinovo : MonoBehaviour
 
     public virtual void Start()
     {
-        this.ScrTrans1 = ((ScreenTransition1) this.GetComponent(typeof(ScreenTransition1)));
+        this.ScrTrans1 = (ScreenTransition1) this.GetComponent(typeof(ScreenTransition1));
     }
 
     public virtual void Update()
@@ -38,9 +38,5 @@ public class ScreenLogoBrinovo : MonoBehaviour
             this.tiempo3 += 11111111111111111L;
             Application.LoadLevel("presentacion1");
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

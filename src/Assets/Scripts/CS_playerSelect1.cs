@@ -143,8 +143,6 @@ public class ControllerPlayerSelect : MonoBehaviour{
 	
 	
     public virtual void  Update (){
-		bool y = true;
-		
 		if( pantallaIniciada == false ){
 			pantallaIniciada = true;
 			naveGris[0].Activar(false);
@@ -154,7 +152,7 @@ public class ControllerPlayerSelect : MonoBehaviour{
 			ScrTrans1.FadeIn(0.3f);
 		}
 		
-		if(naveElegida[naveEnLaMira] == y && seleccionTerminada == false ){
+		if(naveElegida[naveEnLaMira] == true && seleccionTerminada == false ){
 			if( RotarNaves(-1) == false )  RotarNaves(1);
 		}
 		if(Input.GetKeyDown("left") && seleccionTerminada == false ){
@@ -174,7 +172,7 @@ public class ControllerPlayerSelect : MonoBehaviour{
 		
 		if(Network.isServer && Time.time > timer1){
 			timer1 += tiempo1;
-			if (asignandoBots == y) ElegirBots();
+			if (asignandoBots == true) ElegirBots();
 		}
 		
 		if(pantallaSaliendo){

@@ -70,9 +70,7 @@ public class Calavera1 : MonoBehaviour {
 	[RPC]
 	void DestroyBuffered ()
 	{
-		GameObject temp1;
-		
-		temp1 = (GameObject) Instantiate(fxRecogerCalavera1, transform.position, transform.rotation);
+		Instantiate(fxRecogerCalavera1, transform.position, transform.rotation);
 		
 		materialOjos.color = colorInicial;
 		Destroy(gameObject);

@@ -86,10 +86,9 @@ public class PantallaBicicletas1 : MonoBehaviour
 			{
 				((Animator)bicicleta.GetComponent(typeof(Animator))).Play("Pedaleando");
 				camaraPositionDest.y = camaraPositionInicial.y;
-				float camaraPositionDestY = camaraPositionInicial.y;
-				Vector3 chaca = this.transform.position;
-				chaca.y = camaraPositionDestY;
-				this.transform.position = chaca;
+				Vector3 posicion = this.transform.position;
+				posicion.y = camaraPositionInicial.y;
+				this.transform.position = posicion;
 				velocidadElevacionCamara = 0;
 				vel = 4;
 			}

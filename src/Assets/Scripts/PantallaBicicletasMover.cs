@@ -14,19 +14,15 @@ public class PantallaBicicletasMover1 : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		float temp2 = this.transform.position.x - pb1.vel * Time.deltaTime;
-		
-		Vector3 chaca = this.transform.position;
-		chaca.x = temp2;
-		this.transform.position = chaca;
+		Vector3 posicion = this.transform.position;
+		posicion.x = this.transform.position.x - pb1.vel * Time.deltaTime;
+		this.transform.position = posicion;
 
 		if (this.transform.position.x < pb1.x_min)
 		{
-			
-			float temp = this.transform.position.x + pb1.delta_x;
-			Vector3 cheque = this.transform.position;
-			cheque.x = temp;
-			this.transform.position = cheque;
+			posicion = this.transform.position;
+			posicion.x = this.transform.position.x + pb1.delta_x;
+			this.transform.position = posicion;
 		}
 	
 	}

@@ -15,20 +15,16 @@ public class PantallaBicicletasMoverAuto1 : MonoBehaviour
 		
 		if (this.transform.position.x < 7 * pb1.x_min)
 		{
-			float temp2 = this.transform.position.x + 7 * pb1.delta_x;
-			
-			Vector3 chaca = this.transform.position;
-			chaca.x = temp2;
-			this.transform.position = chaca;
+			Vector3 posicion = this.transform.position;
+			posicion.x = this.transform.position.x + 7 * pb1.delta_x;
+			this.transform.position = posicion;
 		}
 		
 		if (this.transform.position.x > -8 * pb1.x_min)
 		{
-			float temp = this.transform.position.x - 7 * pb1.delta_x;
-			
-			Vector3 chaca = this.transform.position;
-			chaca.x = temp;
-			this.transform.position = chaca;
+			Vector3 posicion = this.transform.position;
+			posicion.x = this.transform.position.x - 7 * pb1.delta_x;
+			this.transform.position = posicion;
 		}
 	}
 }

@@ -296,11 +296,11 @@ public class MenuPrincipal : MonoBehaviour
 				GUI.Label(new Rect(484f * scaleXY, 292f * scaleXY, 0, 33f * scaleXY), "Graphics Quality", GS3);
 				GS3.alignment = TextAnchor.UpperLeft;
 				GUI.skin = GS_Button1;
-				hSliderValueSoundFx = (int)GUI.HorizontalSlider(new Rect(520 * scaleXY, 188 * scaleXY, 180 * scaleXY, 47 * scaleXY), (int)hSliderValueSoundFx, 0f , 10f);
+				hSliderValueSoundFx = (int)GUI.HorizontalSlider(new Rect(520 * scaleXY, 188 * scaleXY, 180 * scaleXY, 47 * scaleXY), hSliderValueSoundFx, 0f , 10f);
 				GUI.Label(new Rect(725f * scaleXY, 180f * scaleXY, 0, 33f * scaleXY), string.Empty + (hSliderValueSoundFx * 10) + "%", GS3);
-				hSliderValueMusic = (int)GUI.HorizontalSlider(new Rect(520 * scaleXY, 244 * scaleXY, 180 * scaleXY, 47 * scaleXY), (int)hSliderValueMusic, 0f , 10f);
+				hSliderValueMusic = (int)GUI.HorizontalSlider(new Rect(520 * scaleXY, 244 * scaleXY, 180 * scaleXY, 47 * scaleXY), hSliderValueMusic, 0f , 10f);
 				GUI.Label(new Rect(725f * scaleXY, 236f * scaleXY, 0, 33f * scaleXY), string.Empty + (hSliderValueMusic * 10) + "%", GS3);
-				hSliderValueGraphicsQ = (int)GUI.HorizontalSlider(new Rect(520 * scaleXY, 300 * scaleXY, 180 * scaleXY, 47 * scaleXY), (int)hSliderValueGraphicsQ, 0f , 5f);
+				hSliderValueGraphicsQ = (int)GUI.HorizontalSlider(new Rect(520 * scaleXY, 300 * scaleXY, 180 * scaleXY, 47 * scaleXY), hSliderValueGraphicsQ, 0f , 5f);
 				GUI.Label(new Rect(725f * scaleXY, 292f * scaleXY, 0, 33f * scaleXY), string.Empty + QualitySettings.names[hSliderValueGraphicsQ], GS3);
 				
 				if (QualitySettings.GetQualityLevel() != hSliderValueGraphicsQ ) 

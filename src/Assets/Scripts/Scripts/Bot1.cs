@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -43,8 +42,6 @@ public class Bot1 : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool seting1 = true;
-		
 		if(controller.listaCalaverasActivas.length > 0)
 		{
 			GameObject objCal = (GameObject) controller.listaCalaverasActivas[0];
@@ -59,7 +56,7 @@ public class Bot1 : MonoBehaviour
 		if(Time.time > timerPensarAccion1)
 		{
 			timerPensarAccion1 = timerPensarAccion1 + tiempoPensarAccion1;
-			if(nave.Activa() == seting1)
+			if(nave.Activa())
 				PensarAccion();
 		}
 		
@@ -106,9 +103,9 @@ public class Bot1 : MonoBehaviour
 		float kBot = (Nave1.velocidadAngularMaxima * tiempoPensarAccion1) / 2;
 		float menorDist = 1111;
 		float t1 = 0;
-		int selecAccion1 = (int) 0;
-		int caseAux = (int) 0;
-		int n = (int) 0;
+		int selecAccion1 = 0;
+		int caseAux = 0;
+		int n = 0;
 		float t2 = 0.0f;
 		Vector3 velTest = Vector3.zero;
 		float dT = Rp / Nave1.velocidadMaxima;

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -96,7 +95,7 @@ public class Chat1 : MonoBehaviour
 		
 		GUI.skin = GS_ButtonChat;
 		
-		int i = (int) 0;
+		int i = 0;
 		string msg = null;
 		
 		if(Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.Return && escribiendo && textoAux1 != "")
@@ -148,7 +147,7 @@ public class Chat1 : MonoBehaviour
 		else if(gd1.playerNaveSeleccionada[pd1.gamePlayerNumber] == -1)
 			player = colorPlayer[3];
 		else
-			player = colorPlayer[RuntimeServices.UnboxInt32(gd1.playerNaveSeleccionada[pd1.gamePlayerNumber])];
+			player = colorPlayer[gd1.playerNaveSeleccionada[pd1.gamePlayerNumber]];
 		
 		if(pd1.selectedPlayerIndex != -1)
 			nombre = pd1.playerNames[pd1.selectedPlayerIndex];

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -156,7 +155,7 @@ public class GameData1 : MonoBehaviour
 					parametrosDesempate.Push(p);
 			}
 			
-			pMaxPuntuacion = RuntimeServices.UnboxInt32(parametrosDesempate[0]);
+			pMaxPuntuacion = (int)parametrosDesempate[0];
 		}
 		
 		playerGameStats[pMaxPuntuacion].finalPosition = 1;
@@ -169,25 +168,25 @@ public class GameData1 : MonoBehaviour
 				parametrosDesempate.Push(p);
 		}
 		
-		if(matrizPuntuacion[RuntimeServices.UnboxInt32(parametrosDesempate[0])] != 
-			matrizPuntuacion[RuntimeServices.UnboxInt32(parametrosDesempate[1])])
+		if(matrizPuntuacion[(int)parametrosDesempate[0]] != 
+			matrizPuntuacion[(int)parametrosDesempate[1]])
 		{
-			if(matrizPuntuacion[RuntimeServices.UnboxInt32(parametrosDesempate[0])] > 
-				matrizPuntuacion[RuntimeServices.UnboxInt32(parametrosDesempate[1])])
+			if(matrizPuntuacion[(int)parametrosDesempate[0]] > 
+				matrizPuntuacion[(int)parametrosDesempate[1]])
 			{
-				playerGameStats[RuntimeServices.UnboxInt32(parametrosDesempate[0])].finalPosition = 2;
-				playerGameStats[RuntimeServices.UnboxInt32(parametrosDesempate[1])].finalPosition = 3;
+				playerGameStats[(int)parametrosDesempate[0]].finalPosition = 2;
+				playerGameStats[(int)parametrosDesempate[1]].finalPosition = 3;
 			}
 			else
 			{
-				playerGameStats[RuntimeServices.UnboxInt32(parametrosDesempate[1])].finalPosition = 2;
-				playerGameStats[RuntimeServices.UnboxInt32(parametrosDesempate[0])].finalPosition = 3;
+				playerGameStats[(int)parametrosDesempate[1]].finalPosition = 2;
+				playerGameStats[(int)parametrosDesempate[0]].finalPosition = 3;
 			}		
 		}
 		else
 		{
-			playerGameStats[RuntimeServices.UnboxInt32(parametrosDesempate[0])].finalPosition = 2;
-			playerGameStats[RuntimeServices.UnboxInt32(parametrosDesempate[1])].finalPosition = 2;
+			playerGameStats[(int)parametrosDesempate[0]].finalPosition = 2;
+			playerGameStats[(int)parametrosDesempate[1]].finalPosition = 2;
 		}
 	}
 	
