@@ -61,20 +61,20 @@ public class PlayerData1 : MonoBehaviour {
 		
 		string varStr=null;
 		  // Estadisticas
-		int i;
-		int j;
-		int[] temp_numberGamesPlayed = null;
-		int[] temp_numberGames1st = null;
-		int[] temp_numberGames2nd = null;
-		int[] temp_numberGames3rd = null;
-		int[] temp_numberKills = null;
-		int[] temp_numberDeaths = null;
-		float[] temp_killsToDeathsRate = null;
-		float[] temp_meanNumberShots = null;
-		float[] temp_hitRate = null;
-		float[] temp_meanNumberSpecialHits = null;
-		float[] temp_meanNumberItemsCollected = null;
-		PlayerStats[] tempPlayerStats = null;
+		int i;                         //Int32
+		int j;                         //Int32
+		int[] temp_numberGamesPlayed = null;//Int32[]
+		int[] temp_numberGames1st = null;//Int32[]
+		int[] temp_numberGames2nd = null;//Int32[]
+		int[] temp_numberGames3rd = null;//Int32[]
+		int[] temp_numberKills = null;//Int32[]
+		int[] temp_numberDeaths = null;//Int32[]
+		float[] temp_killsToDeathsRate = null;//Single[]
+		float[] temp_meanNumberShots = null;//Single[]
+		float[] temp_hitRate = null;//Single[]
+		float[] temp_meanNumberSpecialHits = null;//Single[]
+		float[] temp_meanNumberItemsCollected = null;//Single[]
+		PlayerStats[] tempPlayerStats = null;//PlayerStats[]
 		
 		
 		for(j=0; j<3; j++) {
@@ -133,20 +133,20 @@ public class PlayerData1 : MonoBehaviour {
 		// Variable para identificar la variable String a la que le voy a guardar los datos
 		string varStr=null;
 		  // Estadisticas por tipo de juego
-		int i;
-		int j;
-		int[] temp_numberGamesPlayed = new int[6];
-		int[] temp_numberGames1st = new int[6];
-		int[] temp_numberGames2nd = new int[6];
-		int[] temp_numberGames3rd = new int[6];
-		int[] temp_numberKills = new int[6];
-		int[] temp_numberDeaths = new int[6];
-		float[] temp_killsToDeathsRate = new float[6];
-		float[] temp_meanNumberShots = new float[6];
-		float[] temp_hitRate = new float[6];
-		float[] temp_meanNumberSpecialHits = new float[6];
-		float[] temp_meanNumberItemsCollected = new float[6];
-		PlayerStats[] tempPlayerStats = null;
+		int i;                         //Int32
+		int j;                         //Int32
+		int[] temp_numberGamesPlayed = new int[6];//Int32[]
+		int[] temp_numberGames1st = new int[6];//Int32[]
+		int[] temp_numberGames2nd = new int[6];//Int32[]
+		int[] temp_numberGames3rd = new int[6];//Int32[]
+		int[] temp_numberKills = new int[6];//Int32[]
+		int[] temp_numberDeaths = new int[6];//Int32[]
+		float[] temp_killsToDeathsRate = new float[6];//Single[]
+		float[] temp_meanNumberShots = new float[6];//Single[]
+		float[] temp_hitRate = new float[6];//Single[]
+		float[] temp_meanNumberSpecialHits = new float[6];//Single[]
+		float[] temp_meanNumberItemsCollected = new float[6];//Single[]
+		PlayerStats[] tempPlayerStats = null;//PlayerStats[]
 		
 		
 		for(j=0; j<3; j++) {
@@ -202,7 +202,7 @@ public class PlayerData1 : MonoBehaviour {
 		playerGraphicQSettings[selectedPlayerIndex] = 3;      // Configuración de calidad de graficos de cada jugador.
 		int j;
 		// Estadisticas por tipo de juego
-		PlayerStats[] tempPlayerStats = null;
+		PlayerStats[] tempPlayerStats = null;//PlayerStats[]
 		
 		
 		for(j=0; j<3; j++) {

@@ -1,5 +1,4 @@
-// Stand-in for UnityScript's runtime (UnityScript.Lang): the dynamic Array and the enumeration helpers.
-using System;
+// Stand-in for UnityScript's runtime (UnityScript.Lang): the dynamic Array.
 using System.Collections;
 
 namespace UnityScript.Lang
@@ -9,7 +8,6 @@ namespace UnityScript.Lang
 		readonly ArrayList items;
 
 		public Array() { items = new ArrayList(); }
-		public Array(params object[] values) { items = new ArrayList(values); }
 
 		public int length => items.Count;
 
@@ -31,29 +29,16 @@ namespace UnityScript.Lang
 
 		public void Clear() => items.Clear();
 
-		public System.Array ToBuiltin(Type type) => items.ToArray(type);
-
 		public IEnumerator GetEnumerator() => new Enumerador(this);
 
-		// Keeps its place, so that UnityRuntimeServices.Update can write the current item back.
-		internal class Enumerador : IEnumerator
+		class Enumerador : IEnumerator
 		{
-			internal readonly Array array;
-			internal int indice = -1;
+			readonly Array array;
+			int indice = -1;
 			public Enumerador(Array array) { this.array = array; }
 			public object Current => array[indice];
 			public bool MoveNext() => ++indice < array.length;
 			public void Reset() => indice = -1;
-		}
-	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object obj) => ((IEnumerable)obj).GetEnumerator();
-
-		public static void Update(IEnumerator e, object newValue)
-		{
-			if (e is Array.Enumerador a) a.array[a.indice] = newValue;
 		}
 	}
 }
