@@ -112,36 +112,36 @@ public class Controller1 : UnityEngine.MonoBehaviour {
         rectLimitesPantalla.height = limite2.y - limite1.y;
     }
     public virtual void InicializarListaItems() {
-        ItemPonderado item = new ItemPonderado();
+        ItemPonderado b = new ItemPonderado();
         listaPonderadaItemsCalavera = new UnityScript.Lang.Array();
-        item.tipo = "DisparoNormal";
-        item.ponderacion = 0f;
-        item.descripcion = "Photon Gun";
-        listaPonderadaItemsCalavera.push(item);
-        item.tipo = "LaserBeam";
-        item.ponderacion = 1f;
-        item.descripcion = "Laser Beam";
-        listaPonderadaItemsCalavera.push(item);
-        item.tipo = "HeatSeeker";
-        item.ponderacion = 1f;
-        item.descripcion = "Heatseeker";
-        listaPonderadaItemsCalavera.push(item);
-        item.tipo = "OutOfAmmo";
-        item.ponderacion = 1f;
-        item.descripcion = "Out of Ammo";
-        listaPonderadaItemsCalavera.push(item);
-        item.tipo = "Meteor";
-        item.ponderacion = 1f;
-        item.descripcion = "Meteor";
-        listaPonderadaItemsCalavera.push(item);
-        item.tipo = "BlackHole";
-        item.ponderacion = 1f;
-        item.descripcion = "Black Hole";
-        listaPonderadaItemsCalavera.push(item);
-        item.tipo = "Flamethrower";
-        item.ponderacion = 1f;
-        item.descripcion = "Flamethrower";
-        listaPonderadaItemsCalavera.push(item);
+        b.tipo = "DisparoNormal";
+        b.ponderacion = 0f;
+        b.descripcion = "Photon Gun";
+        listaPonderadaItemsCalavera.push(b);
+        b.tipo = "LaserBeam";
+        b.ponderacion = 1f;
+        b.descripcion = "Laser Beam";
+        listaPonderadaItemsCalavera.push(b);
+        b.tipo = "HeatSeeker";
+        b.ponderacion = 1f;
+        b.descripcion = "Heatseeker";
+        listaPonderadaItemsCalavera.push(b);
+        b.tipo = "OutOfAmmo";
+        b.ponderacion = 1f;
+        b.descripcion = "Out of Ammo";
+        listaPonderadaItemsCalavera.push(b);
+        b.tipo = "Meteor";
+        b.ponderacion = 1f;
+        b.descripcion = "Meteor";
+        listaPonderadaItemsCalavera.push(b);
+        b.tipo = "BlackHole";
+        b.ponderacion = 1f;
+        b.descripcion = "Black Hole";
+        listaPonderadaItemsCalavera.push(b);
+        b.tipo = "Flamethrower";
+        b.ponderacion = 1f;
+        b.descripcion = "Flamethrower";
+        listaPonderadaItemsCalavera.push(b);
     }
     public virtual void OnGUI() {
     }
