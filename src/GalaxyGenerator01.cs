@@ -179,10 +179,10 @@ public class GalaxyGenerator01 : MonoBehaviour {
 		}
 		int ns = numberOfNebulaParticles;
 		
-		numberOfNebulaPArms = (int)(numberOfStarsParticles/numberOfArms);
+		int numberOfStarsPArms = (int)(numberOfStarsParticles/numberOfArms);
 		for (int j=0;j<numberOfArms;j++){
-			i = numberOfNebulaPArms*j;
-			for(;i<(j == numberOfArms-1 ? numberOfStarsParticles : numberOfNebulaPArms*(j+1));i++){
+			i = numberOfStarsPArms*j;
+			for(;i<(j == numberOfArms-1 ? numberOfStarsParticles : numberOfStarsPArms*(j+1));i++){
 				// Time that particle is on.
 				phiParticle = pointsGalaxy[i + ns].startLifetime - pointsGalaxy[i + ns].lifetime;
 				// Time that remains to particle.
